@@ -1,0 +1,75 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+/// <summary>
+/// Spawns the soldier for a slot under the pointer, once per touch.
+/// </summary>
+public class InstanceObject : MonoBehaviour {
+	GameObject temp;
+	GameObject curSoldier;
+	public GameObject[] Blacks;
+	JSONObject jsonCharactersInfo;
+	JSONObject jsonCharacter;
+	string soldierName;
+	float fGold;
+
+	void Awake() {
+		// Needs GamePlayManager.instance already set; it is created in the menu scene before this
+		// Awake runs.
+		jsonCharactersInfo = GamePlayManager.instance.jsonUser ["CharacterInfo"];
+		GamePlayManager.instance.fLimit = 0f;
+	}
+
+	public void InstanceObjects(float slotnumber) {
+		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Click character slot " + slotnumber.ToString());
+		// Spawning is blocked only when isWin and isLose are both true.
+		if (GamePlayManager.instance.isWin == true && GamePlayManager.instance.isLose == true) {
+			
+		} else {
+			if (!GamePlayManager.instance.isTouch) {
+				// Tutorial steps 8 and 9 allow only slots 0 and 1 respectively; other slots do
+				// nothing.
+				if (ObscuredPrefs.GetInt ("Tutorial") == 8) {
+					if (slotnumber == 0f) {
+						soldierName = GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]].name;
+						jsonCharacter = jsonCharactersInfo [soldierName];
+						fGold = jsonCharacter ["Gold"].f;
+						// A spawn needs the slot's cooldown overlay to be off, gold strictly above
+						// the cost (gold equal to the cost fails), and the unit limit not yet
+						// reached. Gold isn't spent here; curBlack and isTouch pass the spawn on
+						// to whatever places it.
+						if (!Blacks[(int)slotnumber].activeInHierarchy && GamePlayManager.instance.fGold - fGold > 0 && GamePlayManager.instance.fLimit < GamePlayManager.instance.fMaxLimit) {
+							// Spawns up and to the left of the pointer by half a unit each way.
+							temp = (GameObject)Instantiate (GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - 0.5f,Camera.main.ScreenToWorldPoint(Input.mousePosition).y + 0.5f,0), Quaternion.identity);
+							temp.SetActive (true);
+							GamePlayManager.instance.curBlack = Blacks [(int)slotnumber];
+							GamePlayManager.instance.isTouch = true;
+						}
+					}
+				} else if (ObscuredPrefs.GetInt ("Tutorial") == 9) {
+					if (slotnumber == 1f) {
+						soldierName = GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]].name;
+						jsonCharacter = jsonCharactersInfo [soldierName];
+						fGold = jsonCharacter ["Gold"].f;
+						if (!Blacks[(int)slotnumber].activeInHierarchy && GamePlayManager.instance.fGold - fGold > 0 && GamePlayManager.instance.fLimit < GamePlayManager.instance.fMaxLimit) {
+							temp = (GameObject)Instantiate (GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - 0.5f,Camera.main.ScreenToWorldPoint(Input.mousePosition).y + 0.5f,0), Quaternion.identity);
+							temp.SetActive (true);
+							GamePlayManager.instance.curBlack = Blacks [(int)slotnumber];
+							GamePlayManager.instance.isTouch = true;
+						}
+					}
+				} else {
+					soldierName = GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]].name;
+					jsonCharacter = jsonCharactersInfo [soldierName];
+					fGold = jsonCharacter ["Gold"].f;
+					if (!Blacks[(int)slotnumber].activeInHierarchy && GamePlayManager.instance.fGold - fGold > 0 && GamePlayManager.instance.fLimit < GamePlayManager.instance.fMaxLimit) {
+						temp = (GameObject)Instantiate (GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - 0.5f,Camera.main.ScreenToWorldPoint(Input.mousePosition).y + 0.5f,0), Quaternion.identity);
+						temp.SetActive (true);
+						GamePlayManager.instance.curBlack = Blacks [(int)slotnumber];
+						GamePlayManager.instance.isTouch = true;
+					}
+				}
+			}
+		}
+	}
+}
