@@ -55,7 +55,7 @@ namespace UnityEngine
 		}
 
 		static bool Serialized(FieldInfo f, bool engineType) =>
-			!f.IsStatic && !f.IsNotSerialized && !f.IsInitOnly &&
+			!f.IsStatic && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly &&
 			(engineType || f.IsPublic || f.GetCustomAttribute<SerializeField>() != null);
 
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)

@@ -61,6 +61,7 @@ namespace UnityEngine
 		internal bool selfActive = true;
 		internal bool keepOnLoad;
 		internal bool awoken;
+		internal bool asset;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -79,7 +80,7 @@ namespace UnityEngine
 		public Transform transform => (Transform)components[0];
 		public GameObject gameObject => this;
 		public bool activeSelf => selfActive;
-		public bool activeInHierarchy => !destroyed && selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => !destroyed && !asset && selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public bool CompareTag(string t) => tag == t;
 
 		public void SetActive(bool value)
@@ -95,7 +96,7 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(t);
 			c.gameObject = this;
 			// A RectTransform takes the place of the plain Transform, as on a UI object.
-			if (c is Transform && components.Count > 0) components[0] = c;
+			if (c is Transform nt && components.Count > 0) { nt.TakeOver(transform); components[0] = c; }
 			else components.Add(c);
 			return c;
 		}
@@ -240,6 +241,14 @@ namespace UnityEngine
 			p?.children.Add(this);
 			if (worldPositionStays) position = world;
 			Engine.ActiveChanged(gameObject, was);
+		}
+		internal void TakeOver(Transform old)
+		{
+			parentTransform = old.parentTransform;
+			if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(old)] = this;
+			children = old.children;
+			foreach (Transform c in children) c.parentTransform = this;
+			localPosition = old.localPosition; localScale = old.localScale; localRotation = old.localRotation; localEuler = old.localEuler;
 		}
 		public Transform root => parentTransform == null ? this : parentTransform.root;
 		public int childCount => children.Count;

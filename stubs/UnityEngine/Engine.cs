@@ -44,7 +44,7 @@ namespace UnityEngine
 		public static void LoadScene(int index)
 		{
 			pendingScene = -1;
-			foreach (GameObject g in objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToList()) DestroyNow(g);
+			foreach (GameObject g in objects.Where(o => o.transform.parent == null && !o.keepOnLoad && !o.asset).ToList()) DestroyNow(g);
 			invokes.RemoveAll(i => i.mb == null);
 			SceneIndex = index;
 			SceneName = scenes[index].name;
@@ -91,9 +91,16 @@ namespace UnityEngine
 		}
 
 		static IEnumerable<MonoBehaviour> Live() =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(m => !m.destroyed);
+			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(m => !m.destroyed).ToList();
 
-		public static IEnumerable<GameObject> AllObjects() => objects.Where(o => !o.destroyed);
+		public static IEnumerable<GameObject> AllObjects() => objects.Where(o => !o.destroyed && !o.asset);
+
+		/// <summary>Makes g and its children a prefab asset: outside every scene, never awake, only cloned.</summary>
+		public static GameObject MakePrefab(GameObject g)
+		{
+			foreach (GameObject d in Subtree(g)) d.asset = true;
+			return g;
+		}
 
 		internal static IEnumerable<GameObject> Subtree(GameObject g)
 		{
