@@ -29,7 +29,7 @@ public class BuyGoldController : MonoBehaviour
 
     void Awake()
     {
-
+        init();
     }
 
     void OnEnable()

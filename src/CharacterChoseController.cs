@@ -714,6 +714,19 @@ public class CharacterChoseController : MonoBehaviour {
 		GamePlayManager.instance.isReplay = false;
 	}
 	/// <summary>
+	/// The map screen's button: sets the map to fight on (1 to 30) and opens the army bars.
+	/// </summary>
+	public void ChoseMap(int map)
+	{
+		GamePlayManager.instance.mapNumber = map;
+		barOption.SetActive(false);
+		objMapchose.SetActive(false);
+		for(int a = 0 ; a < objFightBars.Length ; a ++)
+		{
+			objFightBars[a].SetActive(true);
+		}
+	}
+	/// <summary>
 	/// Copies arrSlots[0..8] into Slot_1 to Slot_9 and writes the whole user JSON back to protected
 	/// prefs. Each field and slot is removed and then added so that no duplicate keys appear.
 	/// </summary>

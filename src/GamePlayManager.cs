@@ -133,17 +133,16 @@ public class GamePlayManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The check subtracts but the update adds, so the caller's sign decides the real effect; a
-	/// negative amount always passes the check and lowers fGold.
+	/// Spends the amount only when enough is left; otherwise nothing changes.
 	/// </summary>
 	public void LostGold(float gold) {
 		if (fGold - gold >= 0f)
-			fGold += gold;
+			fGold -= gold;
 	}
 
 	public void LostPK(float pk) {
 		if (fPK - pk >= 0f)
-			fPK += pk;
+			fPK -= pk;
 	}
 
 	/// <summary>

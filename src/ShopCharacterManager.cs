@@ -556,7 +556,7 @@ public class ShopCharacterManager : MonoBehaviour {
 					SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Upgrade Armor of " + strCurrCharacterName);
 					break;
 			}
-			fPoint++;// always ++
+			fPoint--;
 			txtPoint.GetComponent<Text>().text = "Point :" + fPoint.ToString();
 			SaveCurrentCharacterInfo();
 			LoadCharacterInfo(strCurrCharacterName);

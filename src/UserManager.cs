@@ -1,9 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// Fills three fixed profile slots from PlayerPrefs keys "1" to "3", each a JSON string holding
-/// "UserName" and "AvaName".
+/// Fills three fixed profile slots: the first from the saved player "UserInfo", the others from
+/// PlayerPrefs keys "2" and "3"; each is a JSON string holding "UserName" and "AvaName".
 /// </summary>
 public class UserManager : MonoBehaviour
 {
@@ -24,7 +25,7 @@ public class UserManager : MonoBehaviour
     public void DisplayUserInfo()
     {
         // An absent key shows the empty-slot placeholder and hides the avatar and name.
-        if (PlayerPrefs.HasKey("1"))
+        if (ObscuredPrefs.HasKey("UserInfo"))
         {
             noName[0].SetActive(false);
             objAva[0].SetActive(true);
@@ -32,7 +33,7 @@ public class UserManager : MonoBehaviour
 
             // A key that is present but lacks "UserName" or "AvaName" fails on the indexer or
             // .str.
-            JSONObject User = new JSONObject(PlayerPrefs.GetString("1"), false);
+            JSONObject User = new JSONObject(ObscuredPrefs.GetString("UserInfo"), false);
             txtUserName[0].GetComponent<Text>().text = User["UserName"].str;
             DisplayAva(User["AvaName"].str, objAva[0]);
         }
