@@ -72,4 +72,21 @@ public class InstanceObject : MonoBehaviour {
 			}
 		}
 	}
+
+	/// <summary>
+	/// Skill slots 7 to 9 (slotnumber 6 to 8): enables the chosen skill at its level under the
+	/// pointer, with the same guards as a soldier (no touch going on, overlay off, enough PK); the
+	/// skill spends the PK and shows curBlackSkill when it lands.
+	/// </summary>
+	public void InstanceSkills(float slotnumber) {
+		if (!GamePlayManager.instance.isTouch) {
+			JSONObject jsonSkill = GamePlayManager.instance.jsonUser ["SkillInfo"] ["Skill_" + GamePlayManager.instance.arrSlots [(int)slotnumber].ToString ()];
+			if (!Blacks[(int)slotnumber].activeInHierarchy && GamePlayManager.instance.fPK - jsonSkill ["PKUse"].f >= 0) {
+				temp = (GameObject)Instantiate (GamePlayManager.instance.arrSkills[((int)GamePlayManager.instance.arrSlots [(int)slotnumber] - 1) * 3 + (int)jsonSkill ["Level"].f - 1],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x,Camera.main.ScreenToWorldPoint(Input.mousePosition).y,0), Quaternion.identity);
+				temp.SetActive (true);
+				GamePlayManager.instance.curBlackSkill = Blacks [(int)slotnumber];
+				GamePlayManager.instance.isTouch = true;
+			}
+		}
+	}
 }
