@@ -33,8 +33,15 @@ namespace Example
 			Engine.Step();
 		}
 
-		/// <summary>Runs one command line; returns false for an unknown command.</summary>
+		/// <summary>Runs one command line, then prints what the scripts threw meanwhile.</summary>
 		public void Run(string line)
+		{
+			RunCommand(line);
+			foreach (string e in Engine.Errors) Out.WriteLine("error: " + e);
+			Engine.Errors.Clear();
+		}
+
+		void RunCommand(string line)
 		{
 			string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0 || w[0].StartsWith("#")) return;

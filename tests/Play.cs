@@ -22,7 +22,12 @@ namespace Tests
 
 		public Play Do(params string[] lines)
 		{
-			foreach (string l in lines) Host.Run(l);
+			foreach (string l in lines)
+			{
+				Host.Run(l);
+				// A script that throws fails the test, as an exception in Unity's console would show a fault.
+				Assert.DoesNotContain("error:", Out.ToString());
+			}
 			return this;
 		}
 

@@ -30,10 +30,19 @@ namespace UnityEngine
 		/// <summary>Forgets every object and scheduled call (a new start of the player).</summary>
 		public static void Reset()
 		{
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); later.Clear(); scenes.Clear();
+			objects.Clear(); coroutines.Clear(); Errors.Clear(); invokes.Clear(); later.Clear(); scenes.Clear();
 			building = 0; pendingScene = -1; SceneName = ""; SceneIndex = -1;
 			Time.Reset(); Input.Reset(); Physics2D.Reset();
 			Time.timeScale = 1f;
+		}
+
+		/// <summary>Exceptions thrown by scripts, as Unity's console shows them; the host reads and clears it.</summary>
+		public static readonly List<string> Errors = new List<string>();
+
+		static void Fail(string where, Exception ex)
+		{
+			Errors.Add(where + ": " + ex.GetType().Name + ": " + ex.Message);
+			LogSink?.Invoke(Errors[Errors.Count - 1]);
 		}
 
 		public static void RegisterScene(int index, string name, Action build) => scenes[index] = (name, build);
@@ -199,8 +208,13 @@ namespace UnityEngine
 		{
 			MethodInfo m = FindMethod(c.GetType(), name);
 			if (m == null) return false;
-			object result = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
-			if (result is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e, name);
+			// As in Unity, an exception in one script's message is logged and the frame goes on.
+			try
+			{
+				object result = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
+				if (result is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e, name);
+			}
+			catch (TargetInvocationException ex) { Fail(c.GetType().Name + "." + name, ex.InnerException); }
 			return true;
 		}
 
@@ -233,7 +247,10 @@ namespace UnityEngine
 			while (!co.done)
 			{
 				IEnumerator top = co.stack.Peek();
-				if (!top.MoveNext())
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception ex) { Fail(co.owner.GetType().Name + " coroutine", ex); co.done = true; return; }
+				if (!more)
 				{
 					co.stack.Pop();
 					if (co.stack.Count == 0) co.done = true;
