@@ -26,8 +26,8 @@ namespace Example
 			m.arrSkillSprites = Kit.Blanks("Skill_", 15);
 			m.imgLock = Kit.Blank("Lock");
 			m.imgLockSkill = Kit.Blank("LockSkill");
-			m.arrCharacters = new GameObject[0];
-			m.arrSkills = new GameObject[0];
+			m.arrCharacters = MakeUnits();
+			m.arrSkills = MakeSkills();
 			return g;
 		}
 

@@ -111,6 +111,8 @@ namespace UnityEngine
 			return this;
 		}
 
+		// A state is the first rule whose condition holds; later rules declared with the same condition
+		// (the same delegate) are further events of that state's clip, each at its own time.
 		internal void Advance(float dt)
 		{
 			AnimationEventRule state = events.FirstOrDefault(e => e.when(this));
@@ -118,10 +120,16 @@ namespace UnityEngine
 			if (state == null) return;
 			float before = stateTime;
 			stateTime += dt * speed;
-			if (before < state.time && stateTime >= state.time) gameObject.SendMessage(state.method);
-			else if (state.loop && before < state.length + state.time && stateTime >= state.length + state.time) gameObject.SendMessage(state.method);
+			foreach (AnimationEventRule e in events.Where(e => e == state || ReferenceEquals(e.when, state.when)).ToList())
+			{
+				if (before < e.time && stateTime >= e.time) gameObject.SendMessage(e.method);
+				else if (state.loop && before < state.length + e.time && stateTime >= state.length + e.time) gameObject.SendMessage(e.method);
+			}
 			if (state.loop && stateTime >= state.length) stateTime -= state.length;
 		}
+
+		// As Unity's Animator does when its object is deactivated: the state machine starts over.
+		internal void Rewind() { current = null; stateTime = 0; }
 	}
 
 	public class Rigidbody2D : Component

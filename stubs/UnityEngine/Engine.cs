@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		static void Fail(string where, Exception ex)
 		{
-			Errors.Add(where + ": " + ex.GetType().Name + ": " + ex.Message);
+			Errors.Add(where + ": " + ex.GetType().Name + ": " + ex.Message + (Environment.GetEnvironmentVariable("GAME_TRACE") != null ? "\n" + ex.StackTrace : ""));
 			LogSink?.Invoke(Errors[Errors.Count - 1]);
 		}
 
@@ -151,6 +151,7 @@ namespace UnityEngine
 				if (g != root && !g.selfActive) continue;
 				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
 					if (mb.awoken && mb.isEnabled) Call(mb, "OnDisable");
+				foreach (Animator a in g.components.OfType<Animator>()) a.Rewind();
 				coroutines.RemoveAll(c => c.owner.gameObject == g);
 			}
 		}

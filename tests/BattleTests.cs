@@ -1,0 +1,159 @@
+using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The battle scene's jobs (14-22), played from the army screen's Fight through the slot buttons, the bars and the clock.</summary>
+	public class BattleTests
+	{
+		// A press on slot N (screen x 100 + 120 (N - 1), y 40), then a drag to these heights lands the soldier on that lane.
+		const string Bot = "move 400 177", Mid = "move 400 261", Top = "move 400 365";
+		static string Slot(int n) => "press " + (100 + (n - 1) * 120) + " 40 Slot_" + n;
+
+		/// <summary>
+		/// A registered player past the tutorial takes SwordMan (slot 1), Farmer (slot 2) and the Thunder
+		/// skill (slot 7) on the army screen of map, and fights. tutorialStep, if given, is the tutorial's
+		/// step as the battle loads (7: the tutorial's own battle).
+		/// </summary>
+		static Play Battle(int map = 1, int tutorialStep = 0)
+		{
+			Play p = new Play().Start().Register();
+			ObscuredPrefs.SetInt("isTutorial", 0);
+			ObscuredPrefs.SetInt("Tutorial", 30);
+			const string army = "call ArmyTopBar CharacterChoseController.";
+			p.Do(army + "ChoseMap " + map, army + "ChoseCharacter SwordMan/1", army + "ChoseCharacter Farmer/0",
+				army + "ChoseSkill Skill_1/1", army + "StartFight");
+			if (tutorialStep > 0) { ObscuredPrefs.SetInt("isTutorial", 1); ObscuredPrefs.SetInt("Tutorial", tutorialStep); }
+			p.Do("wait 1.5");
+			Assert.Equal("GamePlay", Application.loadedLevelName);
+			return p;
+		}
+
+		static GamePlayManager M => GamePlayManager.instance;
+		static bool Shown(string name) => Kit.Find(name)?.activeInHierarchy == true;
+		static GameObject[] Live(string name) => Object.FindObjectsOfType<CharacterStatus>().Select(c => c.gameObject).Where(g => g.name == name + "(Clone)").ToArray();
+		static JSONObject Rewards(Play p) => p.Save()["RewardManager"];
+
+		[Fact]
+		public void TheMapSetsUpMinesCastlesAndSlots()
+		{
+			using Play p = Battle(1);
+			Assert.Equal(4, Enumerable.Range(1, 9).Count(i => Shown("GoldMine_" + i)));
+			Assert.Equal(3000f, Kit.Find("BG_2").GetComponent<BaseStatus>().fBaseHP);
+			Assert.Equal(2000f, Kit.Find("BG_1").GetComponent<BaseStatus>().fBaseHP);
+			string screen = p.Screen();
+			foreach (string s in new[] { "Slot_1/Cost: \"30\"", "Slot_2/Cost: \"40\"", "Slot_7/Cost: \"80\"", "NameAlly: \"Alice\"", "NameEnemy: \"Acacia plateau\"",
+				"[Canvas/Slots/Slot_1] Soldier_2", "[Canvas/Slots/Slot_3] Lock", "[Canvas/Slots/Slot_7] Skill_1" })
+				Assert.Contains(s, screen);
+			Assert.Equal(3.84f, Camera.main.orthographicSize, 2);
+		}
+
+		[Fact]
+		public void ASoldierDraggedToALaneLandsCostsGoldAndItsMarkerFollowsIt()
+		{
+			using Play p = Battle();
+			p.Do(Slot(1), Mid, "release");
+			GameObject sword = Live("SwordMan").Single();
+			Assert.Equal(-0.26f, sword.transform.position.y, 3);
+			Assert.Equal(-3f, sword.transform.position.x, 1);
+			Assert.Equal(("ally", 70f, 1f), (sword.tag, M.fGold, M.fLimit));
+			Assert.True(Shown("Black_1"));
+			p.Do(Slot(1));
+			Assert.Single(Live("SwordMan"));   // the slot cools down
+			p.Do("release");
+			Transform marker = Kit.Find("MiniMap/NodeAlly(Clone)").transform;
+			float x = marker.localPosition.x;
+			p.Do("wait 3");
+			Assert.True(marker.localPosition.x > x && sword.transform.position.x > -3f);
+			Assert.False(Shown("Black_1"));
+		}
+
+		[Fact]
+		public void TheFirstSkeletonMeetsOurSwordsmenAndDiesAndTheKillCounts()
+		{
+			using Play p = Battle();
+			p.Do(Slot(1), Bot, "release", "wait 3.5", Slot(1), Mid, "release", "wait 3.5", Slot(1), Top, "release");
+			Assert.Equal(10f, M.fGold);
+			p.Do("wait 30");
+			Assert.Contains(M.lstEnemy, e => e.name == "Skeleton(Clone)" && !e.activeSelf);
+			Assert.Equal(M.lstEnemy.Count(e => !e.activeSelf), M.killCount);
+		}
+
+		[Fact]
+		public void AFarmerAtAGoldMineRaisesGold()
+		{
+			using Play p = Battle();
+			p.Do(Slot(2), Mid, "release");
+			Assert.Equal(60f, M.fGold);
+			p.Do("wait 8");
+			Assert.True(M.fGold >= 66f, "gold " + M.fGold);
+			Assert.Contains(Live("Farmer").Single(), Kit.Find("GoldMine_3").GetComponent<GoldMineController>().lstFarmer);
+		}
+
+		[Fact]
+		public void AnUndefendedCastleFallsTheLoseBarShowsAndQuitReturnsToTheMenuWithTheSave()
+		{
+			using Play p = Battle();
+			p.Do("wait 95");
+			Assert.True(M.isLose && Shown("LoseBar") && Shown("ImgBlack"));
+			Assert.Equal(1f, Rewards(p)["LoseCount"].f);
+			p.Do("call LoseBar FinishGamePlay.QuitThisMap", "wait 3");
+			Assert.Equal("Menu", Application.loadedLevelName);
+			Assert.Equal("Alice", p.Save()["UserName"].str);
+			Assert.Equal(1f, Rewards(p)["LoseCount"].f);
+			Assert.Equal(1f, p.Save()["SlotInfo"]["Slot_1"]["SoldierNumber"].f);
+		}
+
+		[Fact]
+		public void SwordsmenBreakTheEnemyCastleTheVictoryBarShowsAndReplayOpensTheArmy()
+		{
+			using Play p = Battle();
+			p.Do(Slot(1), Bot, "release", "wait 3.5", Slot(1), Mid, "release", "wait 3.5", Slot(1), Top, "release", "wait 55");
+			Assert.True(M.isWin && Shown("VictoryBar"));
+			Assert.Equal(1f, Rewards(p)["WinCount"].f);
+			Assert.True(Rewards(p)["WinWithoutUseSkill"].b);
+			p.Do("call BG_2 BaseStatus.RateDialogPopUp");
+			Assert.NotNull(AndroidRateUsPopUp.Current);
+			p.Do("call VictoryBar FinishGamePlay.ReplayThisMap", "wait 3");
+			Assert.Equal("Menu", Application.loadedLevelName);
+			Assert.True(Shown("ArmyBar"));
+		}
+
+		[Fact]
+		public void PauseStopsTheClockAndResumeOrEscapeGivesItBack()
+		{
+			using Play p = Battle();
+			Timer clock = Kit.Find("Timer").GetComponent<Timer>();
+			p.Do("call ButtonPause ButtonPauseController.EnablePauseBar");
+			float left = clock.fStartTime;
+			p.Do("wait 2");
+			Assert.True(Shown("PauseBar") && Time.timeScale == 0 && clock.fStartTime == left);
+			p.Do("call PauseBar PauseController.Resume", "wait 1");
+			Assert.True(!Shown("PauseBar") && clock.fStartTime < left);
+			p.Do("key Escape");
+			Assert.True(Shown("PauseBar") && Time.timeScale == 0);
+			p.Do("key Escape");
+			Assert.True(!Shown("PauseBar") && Time.timeScale == 1);
+		}
+
+		[Fact]
+		public void TheTutorialBattleGuidesTheDeploysAndTheFirstSkeletonInView()
+		{
+			using Play p = Battle(1, tutorialStep: 7).Do("wait 2");
+			Assert.Equal(8, ObscuredPrefs.GetInt("Tutorial"));
+			Assert.True(Shown("Finger") && Time.timeScale == 0.1f);
+			p.Do(Slot(1), Top, "release");
+			Assert.True(!Shown("Finger") && Time.timeScale == 1f);
+			p.Do("wait 20");
+			Assert.Equal(9, ObscuredPrefs.GetInt("Tutorial"));
+			p.Do(Slot(2), Top, "release");
+			Assert.Equal(10, ObscuredPrefs.GetInt("Tutorial"));
+			p.Do("wait 25");
+			Assert.Equal(11, ObscuredPrefs.GetInt("Tutorial"));
+			Assert.True(Shown("Finger"));
+		}
+	}
+}
