@@ -42,6 +42,25 @@ public class SoundController : MonoBehaviour {
 				audioTitle.Stop();
 			}
 		}
+		SaveSetting ("Music", Music);
+		if (GamePlayManager.instance != null) {
+			GamePlayManager.instance.isOnMusic = Music;
+		}
+	}
+	/// <summary>
+	/// The settings bar's sound switch. Both switches keep the choice in "Setting" and in
+	/// GamePlayManager, whose SaveInfo writes "Setting" again from its flags.
+	/// </summary>
+	public void OnOffSound(bool Sound){
+		SaveSetting ("Sound", Sound);
+		if (GamePlayManager.instance != null) {
+			GamePlayManager.instance.isOnSound = Sound;
+		}
+	}
+	void SaveSetting(string key, bool value){
+		jsonSetting.RemoveField (key);
+		jsonSetting.AddField (key, value);
+		ObscuredPrefs.SetString ("Setting", jsonSetting.ToString ());
 	}
 	/// <summary>
 	/// Sounds play only while GamePlayManager.instance.isOnSound is true; the music setting is not

@@ -74,17 +74,19 @@ namespace Tests
 		}
 
 		[Fact]
-		public void MusicPlaysByTheSavedSettingAndTheSwitchStopsIt()
+		public void MusicAndSoundSwitchesAreSavedInSettingAndHoldOnTheNextStart()
 		{
 			using var p = new Play().Start();
 			p.Do("wait 1");
 			AudioSource title = Kit.Find("SoundController").GetComponents<AudioSource>()[1];
 			Assert.True(new JSONObject(ObscuredPrefs.GetString("Setting"))["Music"].b);
 			Assert.True(title.isPlaying);
-			p.Do("call SoundController SoundController.OnOffMusic false");
+			p.Do("call SoundController SoundController.OnOffMusic false", "call SoundController SoundController.OnOffSound false");
 			Assert.False(title.isPlaying);
+			JSONObject setting = new JSONObject(ObscuredPrefs.GetString("Setting"));
+			Assert.False(setting["Music"].b);
+			Assert.False(setting["Sound"].b);
 
-			ObscuredPrefs.SetString("Setting", "{\"Music\":false,\"Sound\":true,\"Vibration\":true}");
 			p.Start().Do("wait 1");
 			Assert.False(Kit.Find("SoundController").GetComponents<AudioSource>()[1].isPlaying);
 		}
