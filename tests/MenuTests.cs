@@ -212,6 +212,8 @@ namespace Tests
 			Assert.Equal(135, spear["Dame"].f);
 			Assert.Equal(0, spear["Point"].f);
 			Assert.Equal("135", Text("BarUpgrade/Dame"));
+			p.Do("call CharacterShop ShopCharacterManager.UpgradeSkill 1");
+			Assert.Equal(135, p.Save()["CharacterInfo"]["Spearman"]["Dame"].f);
 		}
 
 		[Fact]
@@ -279,10 +281,14 @@ namespace Tests
 			Assert.Equal("15000", Text("GoldBuyScene/Gold_1"));
 			p.Do("call GoldBuyScene BuyGoldController.ClickItem_2");
 			Assert.Equal(6000, Money(p));
-			AndroidInAppPurchaseManager.instance.AnswerPaid("com.pelvetro.heroeswars.defense.15000");
+			// The second item's product id, as the bank's own constant holds it.
+			string sku = (string)typeof(BuyGoldController).GetField("ProductID_2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			AndroidInAppPurchaseManager.instance.AnswerPaid(sku);
 			p.Do("call GoldBuyScene BuyGoldController.ClickItem_2");
 			Assert.Equal(21000, Money(p));
+			Assert.Equal(21000, p.Save()["Money"].f);
 			Assert.Equal("21000", Text("IndexBar/TxtMoney"));
+			Assert.Equal(0, ObscuredPrefs.GetInt("RemoveAds"));
 		}
 
 		// ----- 12. awards -----
