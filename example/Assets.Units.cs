@@ -41,7 +41,7 @@ namespace Example
 			(typeof(SpliterController), 1.6f, 0, 0, 0, 0),
 		};
 
-		/// <summary>The states whose clips call the scripts: attack hits at 0.5 s of each 1 s swing, death ends after 1 s.</summary>
+		/// <summary>The states whose clips call the scripts: attack hits halfway through each swing (each unit's clip has its own length), death ends after 1 s.</summary>
 		static readonly Func<Animator, bool> attacking = a => a.GetBool("isAttack");
 		static readonly Func<Animator, bool> dying = a => a.GetBool("isDead");
 
@@ -59,7 +59,7 @@ namespace Example
 			GameObject magic = Prefab(() => Effect("effectMagic"));
 			GameObject healing = Prefab(() => Effect("effectHealing"));
 			GameObject explosion = Prefab(() => { GameObject g = Effect("effectExplosion"); g.Add<ParticleSystem>(); return g; });
-			return UnitNames.Select((n, i) => Prefab(() => MakeUnit(n, unitKinds[i], blood, dame, magic, healing, explosion))).ToArray();
+			return UnitNames.Select((n, i) => Prefab(() => MakeUnit(n, unitKinds[i], 0.8f + 0.05f * i, blood, dame, magic, healing, explosion))).ToArray();
 		}
 
 		/// <summary>A passing effect: a sprite that hides itself after a moment (DelayDisable).</summary>
@@ -78,7 +78,7 @@ namespace Example
 			return c;
 		}
 
-		static GameObject MakeUnit(string name, (Type controller, float range, float block, float moreDame, float stun, float slow) kind,
+		static GameObject MakeUnit(string name, (Type controller, float range, float block, float moreDame, float stun, float slow) kind, float swing,
 			GameObject blood, GameObject dame, GameObject magic, GameObject healing, GameObject explosion)
 		{
 			GameObject u = Kit.Obj(name);
@@ -130,7 +130,7 @@ namespace Example
 
 			// Animation events: the death clip calls Dead; the attack clip calls Attack (a Boomer's blast is in its death clip).
 			if (c is BoomerController) anim.On(dying, 0.3f, "Attack", loop: false).On(dying, 0.8f, "Dead", loop: false);
-			else anim.On(dying, 1f, "Dead", loop: false).On(attacking, 0.5f, "Attack", length: 1f);
+			else anim.On(dying, 1f, "Dead", loop: false).On(attacking, swing / 2, "Attack", length: swing);
 			return u;
 		}
 
