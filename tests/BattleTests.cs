@@ -155,5 +155,41 @@ namespace Tests
 			Assert.Equal(11, ObscuredPrefs.GetInt("Tutorial"));
 			Assert.True(Shown("Finger"));
 		}
+
+		[Fact]
+		public void ChoosingMap3RunsMap3sEnemySchedule()
+		{
+			using Play p = Battle(3);
+			Assert.Equal(3, M.mapNumber);
+			p.Do("wait 25");
+			// Map 3 sends a Skeleton at 17 s and a Tanker at 25 s (map 1 an Armor Skeleton).
+			Assert.Equal(new[] { "Skeleton(Clone)", "Tanker(Clone)" }, M.lstEnemy.Select(e => e.name).ToArray());
+		}
+
+		[Fact]
+		public void AThunderCastOverTwoSkeletonsSpendsPKAndHitsBothAndAReleaseOutsideCostsNothing()
+		{
+			using Play p = Battle();
+			// Map 1: Skeletons at 20 s and 30 s, an Armor Skeleton at 25 s, each on a random lane; wait for two side by side.
+			GameObject[] two = null;
+			for (int i = 0; i < 60 && two == null; i++)
+			{
+				p.Do("wait 1");
+				two = M.lstEnemy.Where(e => e.activeInHierarchy && e.tag == "enemy").GroupBy(s => s.transform.position.y).Select(g => g.OrderBy(s => s.transform.position.x).ToArray())
+					.FirstOrDefault(g => g.Length == 2 && g[1].transform.position.x - g[0].transform.position.x < 0.8f);
+			}
+			Assert.NotNull(two);
+			float pk = M.fPK;
+			p.Do(Slot(7), "move 640 700", "release");
+			Assert.Equal(pk, M.fPK);
+			Assert.False(Shown("Black_7"));
+
+			Vector3 mid = Camera.main.WorldToScreenPoint((two[0].transform.position + two[1].transform.position) / 2);
+			float[] hp = two.Select(s => s.GetComponent<CharacterStatus>().fHP).ToArray();
+			p.Do("wait 0.5", Slot(7), $"move {mid.x:0} {mid.y:0}", "release", "wait 1.5");
+			Assert.Equal(pk - 80, M.fPK);
+			Assert.True(Shown("Black_7"));
+			Assert.True(two[0].GetComponent<CharacterStatus>().fHP < hp[0] && two[1].GetComponent<CharacterStatus>().fHP < hp[1]);
+		}
 	}
 }
