@@ -191,5 +191,19 @@ namespace Tests
 			Assert.True(Shown("Black_7"));
 			Assert.True(two[0].GetComponent<CharacterStatus>().fHP < hp[0] && two[1].GetComponent<CharacterStatus>().fHP < hp[1]);
 		}
+
+		[Fact]
+		public void AnEnemyCastleUnder30PercentFromMap4CallsItsBoomerWavesOnce()
+		{
+			using Play p = Battle(4);
+			BaseStatus castle = Kit.Find("BG_2").GetComponent<BaseStatus>();
+			// Hits at the gate, as a soldier's Attack deals them: the first takes it under 30%, the second finds the waves called.
+			castle.TakeDame(castle.fBaseHP * 0.75f, 0);
+			castle.TakeDame(1, 0);
+			p.Do("wait 4");
+			// Map 4: two waves, one Boomer a lane each, before the schedule's first enemy (15 s).
+			Assert.Equal(6, M.lstEnemy.Count(e => e.name == "Boomer(Clone)"));
+			Assert.Equal(3, M.lstEnemy.Select(e => e.GetComponent<CharacterStatus>().strLane).Distinct().Count());
+		}
 	}
 }
