@@ -15,17 +15,24 @@ namespace Tests
 
 		/// <summary>
 		/// A registered player past the tutorial takes SwordMan (slot 1), Farmer (slot 2) and the Thunder
-		/// skill (slot 7) on the army screen of map, and fights. tutorialStep, if given, is the tutorial's
+		/// skill, or the given one at level 1 (slot 7) on the army screen of map, and fights. tutorialStep, if given, is the tutorial's
 		/// step as the battle loads (7: the tutorial's own battle).
 		/// </summary>
-		static Play Battle(int map = 1, int tutorialStep = 0)
+		static Play Battle(int map = 1, int tutorialStep = 0, int skill = 1)
 		{
 			Play p = new Play().Start().Register();
 			ObscuredPrefs.SetInt("isTutorial", 0);
 			ObscuredPrefs.SetInt("Tutorial", 30);
+			if (skill > 1)
+			{
+				// As if its level had been bought with stars.
+				JSONObject s = M.jsonUser["SkillInfo"]["Skill_" + skill];
+				s.RemoveField("Level");
+				s.AddField("Level", 1);
+			}
 			const string army = "call ArmyTopBar CharacterChoseController.";
 			p.Do(army + "ChoseMap " + map, army + "ChoseCharacter SwordMan/1", army + "ChoseCharacter Farmer/0",
-				army + "ChoseSkill Skill_1/1", army + "StartFight");
+				army + "ChoseSkill Skill_" + skill + "/" + skill, army + "StartFight");
 			if (tutorialStep > 0) { ObscuredPrefs.SetInt("isTutorial", 1); ObscuredPrefs.SetInt("Tutorial", tutorialStep); }
 			p.Do("wait 1.5");
 			Assert.Equal("GamePlay", Application.loadedLevelName);
@@ -204,6 +211,20 @@ namespace Tests
 			// Map 4: two waves, one Boomer a lane each, before the schedule's first enemy (15 s).
 			Assert.Equal(6, M.lstEnemy.Count(e => e.name == "Boomer(Clone)"));
 			Assert.Equal(3, M.lstEnemy.Select(e => e.GetComponent<CharacterStatus>().strLane).Distinct().Count());
+		}
+
+		[Fact]
+		public void ZyrasRingFindsTheEnemyInsideItAndItsVinesHoldAndHurtIt()
+		{
+			using Play p = Battle(skill: 2);
+			p.Do("wait 21");
+			GameObject skeleton = M.lstEnemy.Single();
+			float hp = skeleton.GetComponent<CharacterStatus>().fHP;
+			Vector3 at = Camera.main.WorldToScreenPoint(skeleton.transform.position);
+			p.Do(Slot(7), $"move {at.x:0} {at.y:0}", "release", "wait 1");
+			Assert.Equal(50f, M.fPK);
+			Assert.True(skeleton.GetComponent<CharacterStatus>().fHP < hp);
+			Assert.True(skeleton.GetComponent<CharacterStatus>().isStuned);
 		}
 	}
 }
