@@ -221,7 +221,11 @@ namespace Tests
 			GameObject skeleton = M.lstEnemy.Single();
 			float hp = skeleton.GetComponent<CharacterStatus>().fHP;
 			Vector3 at = Camera.main.WorldToScreenPoint(skeleton.transform.position);
-			p.Do(Slot(7), $"move {at.x:0} {at.y:0}", "release", "wait 1");
+			p.Do(Slot(7), $"move {at.x:0} {at.y:0}", "release", "wait 0.5");
+			// One vine, dropped on the one enemy the ring holds (with none inside, the ring's own points get them).
+			Assert.Single(Object.FindObjectsOfType<DameOfSkill>(), v => v.tag == "hold" && Mathf.Abs(v.transform.position.x - (skeleton.transform.position.x - 0.2f)) < 0.3f);
+			Assert.Single(Object.FindObjectsOfType<DameOfSkill>(), v => v.tag == "hold");
+			p.Do("wait 0.5");
 			Assert.Equal(50f, M.fPK);
 			Assert.True(skeleton.GetComponent<CharacterStatus>().fHP < hp);
 			Assert.True(skeleton.GetComponent<CharacterStatus>().isStuned);
