@@ -71,19 +71,12 @@ namespace Example
 			return g;
 		}
 
-		static BoxCollider2D Box(GameObject g, float w, float h, float x = 0, float y = 0)
-		{
-			var c = g.Add<BoxCollider2D>();
-			c.size = new Vector2(w, h); c.offset = new Vector2(x, y);
-			return c;
-		}
-
 		static GameObject MakeUnit(string name, (Type controller, float range, float block, float moreDame, float stun, float slow) kind, float swing,
 			GameObject blood, GameObject dame, GameObject magic, GameObject healing, GameObject explosion)
 		{
 			GameObject u = Kit.Obj(name);
 			u.Add<Rigidbody2D>();
-			Box(u, 0.5f, 0.5f);
+			Kit.Box(u, 0.5f, 0.5f);
 			u.Add<AudioSource>();   // attack
 			u.Add<AudioSource>();   // death
 			Animator anim = u.Add<Animator>();
@@ -93,9 +86,9 @@ namespace Example
 			GameObject[] parts = { Kit.Spr("body", than, sprite: name + "_body"), Kit.Spr("head", than, sprite: name + "_head"), Kit.Spr("weapon", than, sprite: name + "_weapon") };
 			if (name == "Skeleton") parts[0].Add<SkeletonCatchCamera>();
 			GameObject range = Kit.Obj("range", u);
-			Box(range, kind.range, 0.3f);
+			Kit.Box(range, kind.range, 0.3f);
 			GameObject detect = Kit.Obj("detectSkill", u);
-			Box(detect, 0.5f, 0.5f);
+			Kit.Box(detect, 0.5f, 0.5f);
 			detect.Add<CharacterDetectSkill>();
 			GameObject bar = Kit.Obj("health bar_0", u, y: 0.9f);
 			GameObject hp = Kit.Spr("bar", bar, sprite: "HealthBar");
@@ -123,7 +116,7 @@ namespace Example
 					// The look-ahead trigger, on its own body so its contacts stay its own.
 					GameObject ahead = Kit.Obj("lookAhead", u);
 					ahead.Add<Rigidbody2D>();
-					Box(ahead, 4f, 0.3f);
+					Kit.Box(ahead, 4f, 0.3f);
 					ahead.Add<Boomer_2_Controller>();
 					break;
 			}
@@ -159,18 +152,18 @@ namespace Example
 			GameObject s = Kit.Obj("Skill_" + skill + "_" + level);
 			GameObject ring = Kit.Spr("imgRing", s, sprite: "SkillRing");
 			var c = (MonoBehaviour)s.AddComponent(controller);
-			SetField(c, "pkuse", pk);
+			Kit.Set(c, "pkuse", pk);
 			if (controller == typeof(SkillController_2_1_1) || controller == typeof(SkillController_2_1_2))
 			{
 				// The ring finds the enemies inside it; the effect dropped on each of them carries the skill.
 				GameObject detector = Kit.Obj("Detector", s, false);
-				Box(detector, 3f, 2.5f);
+				Kit.Box(detector, 3f, 2.5f);
 				var d = detector.Add<DetectEnemyInRange>();
 				d.ringDisplaySkill = Kit.Many(3, k => Kit.Obj("Point_" + (k + 1), detector, x: (k - 1) * 1f));
 				GameObject effect = Prefab(() =>
 				{
 					GameObject e = Effect("EffectSkill_" + skill, active: true);
-					e.tag = tag; Box(e, 0.6f, 0.6f); e.Add<DameOfSkill>().Dame = dame;
+					e.tag = tag; Kit.Box(e, 0.6f, 0.6f); e.Add<DameOfSkill>().Dame = dame;
 					return e;
 				});
 				SetSkill(c, effect, detector, ring);
@@ -179,7 +172,7 @@ namespace Example
 			{
 				// The zone that lands with the skill carries it; the effects only show it.
 				GameObject zone = Kit.Obj("detectSoldier", s, false, tag);
-				Box(zone, 3f, 2.5f);
+				Kit.Box(zone, 3f, 2.5f);
 				zone.Add<DameOfSkill>().Dame = dame;
 				GameObject effect = Prefab(() => Effect(skill == 1 ? "effectThunderShoot" : "EffectSkill_" + skill));
 				SetSkill(c, effect, zone, ring);
@@ -189,15 +182,10 @@ namespace Example
 
 		static void SetSkill(MonoBehaviour c, GameObject effect, GameObject detector, GameObject ring)
 		{
-			SetField(c, "effect", effect);
-			SetField(c, c is SkillController_2_1_1 || c is SkillController_2_1_2 ? "Detector" : "detectSoldier", detector);
-			SetField(c, "imgRing", ring);
+			Kit.Set(c, "effect", effect);
+			Kit.Set(c, c is SkillController_2_1_1 || c is SkillController_2_1_2 ? "Detector" : "detectSoldier", detector);
+			Kit.Set(c, "imgRing", ring);
 		}
-
-		/// <summary>Fills a private [SerializeField] inspector field.</summary>
-		static void SetField(object target, string field, object value) =>
-			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
-				.SetValue(target, value);
 
 		// ----- minimap markers -----
 		/// <summary>A minimap marker prefab (MiniMapController.nodeAlly / nodeEnemy).</summary>

@@ -41,7 +41,7 @@ namespace Example
 				enemyStart[i] = Kit.Obj("enemyLane" + laneName[i], x: 22f, y: laneY[i]);
 				GameObject lane = Kit.Spr("Lane" + laneName[i], sprite: "Lane", y: bandY[i]);
 				lane.GetComponent<SpriteRenderer>().enabled = false;
-				Box(lane, 36f, bandH[i], 10.5f);
+				Kit.Box(lane, 36f, bandH[i], 10.5f);
 				// CharacterStatus lands a soldier at this point less (0.04, 0.33).
 				landing[i] = Kit.Obj("posInstanceLane" + laneName[i], x: -3f, y: laneY[i] + 0.33f);
 			}
@@ -56,7 +56,7 @@ namespace Example
 			bgs.arrGoldMines = Kit.Many(9, i =>
 			{
 				GameObject mine = Kit.Spr("GoldMine_" + (i + 1), map, false, "GoldMine", tag: "GoldMine");
-				Box(mine, 1f, 0.5f);
+				Kit.Box(mine, 1f, 0.5f);
 				mine.Add<GoldMineController>().effect = Kit.Many(3, k => Assets.Effect("effectMineHit", mine, false));
 				return mine;
 			});
@@ -128,13 +128,6 @@ namespace Example
 			tutorial.Add<Animator>().On(a => true, 1f, "TutorialGamePlay_1", loop: false);
 		}
 
-		static BoxCollider2D Box(GameObject g, float w, float h, float x = 0, float y = 0)
-		{
-			var c = g.Add<BoxCollider2D>();
-			c.size = new Vector2(w, h); c.offset = new Vector2(x, y);
-			return c;
-		}
-
 		/// <summary>Slot_N (N = i + 1): image, cost label, cooldown overlay Black_N; its event trigger is filled by the caller.</summary>
 		static GameObject SlotButton(GameObject parent, int i)
 		{
@@ -184,7 +177,7 @@ namespace Example
 			c.Add<Background>();
 			// The gate: the trigger the units find as the castle, across the three lanes (y -1.9 to 1.3).
 			GameObject gate = Kit.Obj("Gate", c, tag: tag, x: tag == "allyBase" ? 0f : -1.74f, y: -0.31f - y);
-			Box(gate, tag == "allyBase" ? 3f : 3.5f, 3.2f);
+			Kit.Box(gate, tag == "allyBase" ? 3f : 3.5f, 3.2f);
 			var b = c.Add<BaseStatus>();
 			string side = tag == "allyBase" ? "Ally" : "Enemy";
 			b.timer = timer;

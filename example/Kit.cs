@@ -60,6 +60,19 @@ namespace Example
 
 		public static T Add<T>(this GameObject g) where T : Component => g.AddComponent<T>();
 
+		/// <summary>Fills a private [SerializeField] inspector field.</summary>
+		public static void Set(object target, string field, object value) =>
+			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
+				.SetValue(target, value);
+
+		/// <summary>A box collider of w by h, offset by x, y.</summary>
+		public static BoxCollider2D Box(GameObject g, float w, float h, float x = 0, float y = 0)
+		{
+			var c = g.Add<BoxCollider2D>();
+			c.size = new Vector2(w, h); c.offset = new Vector2(x, y);
+			return c;
+		}
+
 		public static GameObject[] Many(int count, System.Func<int, GameObject> make) => Enumerable.Range(0, count).Select(make).ToArray();
 
 		/// <summary>Finds a scene object by name or by the end of its path ("Bar/Button"); active ones first.</summary>

@@ -97,7 +97,7 @@ namespace Example
 			index.txtMoney = Kit.Txt("TxtMoney", indexBar).GetComponent<Text>();
 			index.txtStar = Kit.Txt("TxtStar", indexBar).GetComponent<Text>();
 			var backButton = back.Add<BackButtonController>();
-			Set(backButton, "arrChoseCharacterBar", armyBars);
+			Kit.Set(backButton, "arrChoseCharacterBar", armyBars);
 			backButton.objAward = award; backButton.objMap = mapChose; backButton.objBank = goldBuy; backButton.shopChose = shop;
 			backButton.optionBar = barOption; backButton.btnHide = btnHideOption;
 			backButton.objCharacter = characterShop; backButton.objSkill = skillShop; backButton.objBase = baseShop;
@@ -137,7 +137,7 @@ namespace Example
 			reg.effect = effect;
 			reg.arrChoseCharacterBars = armyBars;
 			reg.bgInfo = info; reg.bgSetting = setting; reg.bgBlack = black; reg.bgNoti = noti; reg.black_2 = black2;
-			Set(reg, "ads", ads);
+			Kit.Set(reg, "ads", ads);
 
 			// ----- the profile slots -----
 			var users = Kit.UI("Profiles", menu).Add<UserManager>();
@@ -156,10 +156,5 @@ namespace Example
 		}
 
 		static GameObject Text(string name, GameObject parent, string text = "") => Kit.Txt(name, parent, text);
-
-		/// <summary>Fills a private [SerializeField] inspector field.</summary>
-		public static void Set(object target, string field, object value) =>
-			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
-				.SetValue(target, value);
 	}
 }
