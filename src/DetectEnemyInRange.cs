@@ -21,8 +21,8 @@ public class DetectEnemyInRange : MonoBehaviour {
 	}
 
 	void OnTriggerExit2D (Collider2D col) {
-		// The tag is not checked here: a dying unit is retagged "abc" and a hypnotised one "ally"
-		// before its collider leaves, and both must still come off the list.
+		// The tag is not checked here: a hypnotised unit is retagged "ally" before its collider
+		// leaves, and must still come off the list.
 		lstEnemyInRange.Remove (col.gameObject);
 	}
 }

@@ -207,7 +207,10 @@ namespace UnityEngine
 					if ((ra == null && rb == null) || (ra != null && ra == rb) || !(a.isTrigger || b.isTrigger)) continue;
 					if (a.Overlaps(b)) now.Add(Key(a, b));
 				}
-			foreach (var p in touching.Where(p => !now.Contains(p)).ToList()) Message(p, "OnTriggerExit2D");
+			// As the scripts expect (Unity's Physics2D.callbacksOnDisable off): a collider that is disabled or whose object
+			// is deactivated or destroyed leaves without an exit message.
+			var alive = new HashSet<Collider2D>(live);
+			foreach (var p in touching.Where(p => !now.Contains(p) && alive.Contains(p.Item1) && alive.Contains(p.Item2)).ToList()) Message(p, "OnTriggerExit2D");
 			foreach (var p in now) Message(p, touching.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
 			touching = now;
 		}
