@@ -30,7 +30,7 @@ public class MedicController : CharacterControllerManager {
 				return;												// frozen
 			} else {
 				if (thisGameObjectScript.isAttack) {								// character attack animation. if in range
-					RemoveDeadEnemy ();
+					CheckEnemyDead ();
 					// Attack mode ends only when both lists are empty, letting the medic idle or
 					// walk again.
 					if (lstEnemyAttacking.Count == 0 && gameObject.GetComponent <MedicController> ().lstRealEnemy.Count == 0) {

@@ -14,16 +14,16 @@ namespace Tests
 		static string Slot(int n) => "press " + (100 + (n - 1) * 120) + " 40 Slot_" + n;
 
 		/// <summary>
-		/// A registered player past the tutorial takes SwordMan or the given unit (slot 1), Farmer (slot 2) and the Thunder
+		/// A registered player past the tutorial takes SwordMan (slot 1), Farmer or the given unit, owned (slot 2), and the Thunder
 		/// skill, or the given one at level 1 (slot 7) on the army screen of map, and fights. tutorialStep, if given, is the tutorial's
 		/// step as the battle loads (7: the tutorial's own battle).
 		/// </summary>
-		static Play Battle(int map = 1, int tutorialStep = 0, int skill = 1, string unit = "SwordMan/1")
+		static Play Battle(int map = 1, int tutorialStep = 0, int skill = 1, string unit = "Farmer/0")
 		{
 			Play p = new Play().Start().Register();
 			ObscuredPrefs.SetInt("isTutorial", 0);
 			ObscuredPrefs.SetInt("Tutorial", 30);
-			// As if the unit (slot 1) had been bought in the shop.
+			// As if the unit (slot 2) had been bought in the shop.
 			JSONObject own = M.jsonUser["CharacterInfo"][unit.Split('/')[0]];
 			own.RemoveField("Own");
 			own.AddField("Own", true);
@@ -35,7 +35,7 @@ namespace Tests
 				s.AddField("Level", 1);
 			}
 			const string army = "call ArmyTopBar CharacterChoseController.";
-			p.Do(army + "ChoseMap " + map, army + "ChoseCharacter " + unit, army + "ChoseCharacter Farmer/0",
+			p.Do(army + "ChoseMap " + map, army + "ChoseCharacter SwordMan/1", army + "ChoseCharacter " + unit,
 				army + "ChoseSkill Skill_" + skill + "/" + skill, army + "StartFight");
 			if (tutorialStep > 0) { ObscuredPrefs.SetInt("isTutorial", 1); ObscuredPrefs.SetInt("Tutorial", tutorialStep); }
 			p.Do("wait 1.5");
@@ -244,12 +244,24 @@ namespace Tests
 			p.Do("wait 21");
 			CharacterStatus skeleton = M.lstEnemy.Single().GetComponent<CharacterStatus>();
 			M.fGold += 100;   // a Thunder (100) needs more gold than a battle starts with, as if the mines had paid
-			p.Do(Slot(1), LaneMove[skeleton.strLane], "release");
+			p.Do(Slot(2), LaneMove[skeleton.strLane], "release");
 			float pk = M.fPK;
 			for (int i = 0; i < 40 && M.killCount == 0; i++) p.Do("wait 0.5");
 			p.Do("wait 0.5");
 			Assert.Equal(1, M.killCount);
 			Assert.Equal(pk + 10, M.fPK);
+		}
+
+		[Fact]
+		public void AMedicHealsTheWoundedAllyBesideHer()
+		{
+			using Play p = Battle(unit: "Medic/8");
+			p.Do(Slot(1), Bot, "release", Slot(2), Bot, "release");
+			CharacterStatus sword = Live("SwordMan").Single().GetComponent<CharacterStatus>();
+			sword.TakeDame(200);   // as a Skeleton's blows would
+			float hp = sword.fHP;
+			p.Do("wait 1");
+			Assert.True(sword.fHP > hp, "hp " + hp + " -> " + sword.fHP);
 		}
 	}
 }
