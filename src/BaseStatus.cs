@@ -98,9 +98,9 @@ public class BaseStatus : MonoBehaviour
 			}
 		}
 
-		// There is no guard against running this more than once, so hits after zero HP repeat the
-		// defeat or victory steps.
-		if (fBaseHP <= 0) 
+		// The defeat or victory steps run once: isLose (ally) or isWin (enemy), set by the hit
+		// that took HP to zero, turns away the hits after it.
+		if (fBaseHP <= 0 && !(gameObject.tag == "allyBase" ? GamePlayManager.instance.isLose : GamePlayManager.instance.isWin)) 
 		{
 			StartCoroutine (DelayPlaySound ());
 			if (gameObject.tag == "allyBase") 

@@ -94,6 +94,7 @@ public class GamePlayManager : MonoBehaviour {
 			fStars         = jsonUser["Star"].f;
 			isWin = false;
 			isLose = false;
+			soldierDead = useSkill = false;
 			fMaxLimit = jsonBase ["Limit"].f;
 			fMaxPK = jsonBase ["PK"].f;
 			// Gold and PK start every match at 100, not from the save.

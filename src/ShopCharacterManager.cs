@@ -466,6 +466,8 @@ public class ShopCharacterManager : MonoBehaviour {
 
 			jsonUser.RemoveField("Money");
 			jsonUser.AddField("Money",GamePlayManager.instance.gameMoney);
+			jsonUser["RewardManager"].RemoveField("UpgradeCount");
+			jsonUser["RewardManager"].AddField("UpgradeCount",GamePlayManager.instance.UpgradeCount);
 			ObscuredPrefs.SetString("UserInfo",jsonUser.ToString());
 		}
 		else

@@ -16,9 +16,9 @@ namespace Tests
 		/// <summary>
 		/// A registered player past the tutorial takes SwordMan (slot 1), Farmer or the given unit, owned (slot 2), and the Thunder
 		/// skill, or the given one at level 1 (slot 7) on the army screen of map, and fights. tutorialStep, if given, is the tutorial's
-		/// step as the battle loads (7: the tutorial's own battle).
+		/// step as the battle loads (7: the tutorial's own battle); before, if given, is played in the menu first.
 		/// </summary>
-		static Play Battle(int map = 1, int tutorialStep = 0, int skill = 1, string unit = "Farmer/0")
+		static Play Battle(int map = 1, int tutorialStep = 0, int skill = 1, string unit = "Farmer/0", string[] before = null)
 		{
 			Play p = new Play().Start().Register();
 			ObscuredPrefs.SetInt("isTutorial", 0);
@@ -27,6 +27,7 @@ namespace Tests
 			JSONObject own = M.jsonUser["CharacterInfo"][unit.Split('/')[0]];
 			own.RemoveField("Own");
 			own.AddField("Own", true);
+			if (before != null) p.Do(before);
 			if (skill > 1)
 			{
 				// As if its level had been bought with stars.
@@ -262,6 +263,49 @@ namespace Tests
 			float hp = sword.fHP;
 			p.Do("wait 1");
 			Assert.True(sword.fHP > hp, "hp " + hp + " -> " + sword.fHP);
+		}
+
+		// The castle's last HP struck as a soldier's Attack deals it.
+		static void Fell(string castle) { BaseStatus b = Kit.Find(castle).GetComponent<BaseStatus>(); b.TakeDame(b.fBaseHP, 0); }
+
+		[Theory]
+		[InlineData("BG_2", "WinCount")]
+		[InlineData("BG_1", "LoseCount")]
+		public void OneFallenCastleIsSavedAsOneWinOrLoss(string castle, string count)
+		{
+			using Play p = Battle();
+			// Two soldiers strike the last HP in the same frame.
+			Fell(castle);
+			Fell(castle);
+			Assert.Equal(1f, Rewards(p)[count].f);
+		}
+
+		[Fact]
+		public void ASkillFreeWinAfterABattleWithASkillEarnsWinWithoutUseSkill()
+		{
+			using Play p = Battle();
+			p.Do(Slot(7), "move 700 300", "release");
+			Fell("BG_2");
+			Assert.False(Rewards(p)["WinWithoutUseSkill"].b);
+			p.Do("wait 8", "call VictoryBar FinishGamePlay.ReplayThisMap", "wait 3", "call ArmyTopBar CharacterChoseController.StartFight", "wait 1.5");
+			Assert.Equal("GamePlay", Application.loadedLevelName);
+			Fell("BG_2");
+			Assert.Equal(2f, Rewards(p)["WinCount"].f);
+			Assert.True(Rewards(p)["WinWithoutUseSkill"].b);
+		}
+
+		[Fact]
+		public void ALevelUpBeforeAFightIsSavedAndItsAwardShows()
+		{
+			using Play p = Battle(before: new[] { "call BarOption OptionManager.EnableScene ShopScene", "call ShopScene ShopManager.ChoseShop Character",
+				"call CharacterShop ShopCharacterManager.LoadCharacterInfo SwordMan", "call CharacterShop ShopCharacterManager.UpgradeLevel",
+				"call BarOption OptionManager.EnableScene MapChoseScene" });
+			Fell("BG_2");
+			Assert.Equal(1f, Rewards(p)["UpgradeCount"].f);
+			p.Do("wait 8", "call VictoryBar FinishGamePlay.QuitThisMap", "wait 3");
+			Assert.True(Shown("NotiAward"));
+			p.Do("call BarOption OptionManager.EnableScene AwardScene");
+			Assert.True(Shown("1Upgrade/Receive"));
 		}
 	}
 }
