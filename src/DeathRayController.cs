@@ -44,9 +44,8 @@ public class DeathRayController : CharacterControllerManager {
 			}
 		}
 		for (int i = 0; i < lstEnemyAttacking.Count; i++) {
-			// Reads transform.parent, so a base entry must have a parent; a parentless entry
-			// throws here.
-			if (lstEnemyAttacking [i].gameObject.activeInHierarchy && lstEnemyAttacking [i].transform.parent.gameObject.GetComponent<BaseStatus> () != null) {
+			// A base entry is a child of the castle; units have no parent and are passed over.
+			if (lstEnemyAttacking [i].gameObject.activeInHierarchy && lstEnemyAttacking [i].transform.parent != null && lstEnemyAttacking [i].transform.parent.gameObject.GetComponent<BaseStatus> () != null) {
 				lstEnemyAttacking [i].transform.parent.gameObject.GetComponent<BaseStatus> ().TakeDame (fDame, transform.position.y);
 				if (GamePlayManager.instance.isOnSound) {
 					audioAttack.Play ();

@@ -238,14 +238,29 @@ namespace Tests
 
 		static readonly System.Collections.Generic.Dictionary<string, string> LaneMove = new() { ["Bot"] = Bot, ["Mid"] = Mid, ["Top"] = Top };
 
+		/// <summary>Map 1's first Skeleton comes (21 s); the unit of slot 2 is dragged onto its lane.</summary>
+		static Play FirstSkeletonMeets(string unit, out CharacterStatus skeleton)
+		{
+			Play p = Battle(unit: unit).Do("wait 21");
+			skeleton = M.lstEnemy.Single().GetComponent<CharacterStatus>();
+			M.fGold += 100;   // these units (100) need more gold than a battle starts with, as if the mines had paid
+			return p.Do(Slot(2), LaneMove[skeleton.strLane], "release");
+		}
+
+		[Fact]
+		public void ADeathRayBurnsTheSkeletonWithoutAnError()
+		{
+			using Play p = FirstSkeletonMeets("Death Ray/19", out CharacterStatus skeleton);
+			// Do fails on any script error, as every swing of the ray reaches the Skeleton.
+			for (int i = 0; i < 40 && skeleton.fHP == skeleton.fStartingHP; i++) p.Do("wait 0.5");
+			p.Do("wait 3");
+			Assert.True(skeleton.fHP < skeleton.fStartingHP);
+		}
+
 		[Fact]
 		public void AThunderSoldiersKillGivesTenPK()
 		{
-			using Play p = Battle(unit: "Thunder/6");
-			p.Do("wait 21");
-			CharacterStatus skeleton = M.lstEnemy.Single().GetComponent<CharacterStatus>();
-			M.fGold += 100;   // a Thunder (100) needs more gold than a battle starts with, as if the mines had paid
-			p.Do(Slot(2), LaneMove[skeleton.strLane], "release");
+			using Play p = FirstSkeletonMeets("Thunder/6", out CharacterStatus skeleton);
 			float pk = M.fPK;
 			for (int i = 0; i < 40 && M.killCount == 0; i++) p.Do("wait 0.5");
 			p.Do("wait 0.5");
