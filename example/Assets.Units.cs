@@ -88,6 +88,7 @@ namespace Example
 			GameObject range = Kit.Obj("range", u);
 			Kit.Box(range, kind.range, 0.3f);
 			GameObject detect = Kit.Obj("detectSkill", u);
+			detect.layer = DetectSkillLayer;
 			Kit.Box(detect, 0.5f, 0.5f);
 			detect.Add<CharacterDetectSkill>();
 			GameObject bar = Kit.Obj("health bar_0", u, y: 0.9f);
@@ -128,6 +129,12 @@ namespace Example
 		}
 
 		// ----- skills -----
+		/// <summary>
+		/// The layers of the project's collision matrix (Host): a skill zone meets only a unit's detectSkill, so a
+		/// unit's body, range and detectSkill, all on its one Rigidbody2D, do not each hand it the zone.
+		/// </summary>
+		public const int SkillLayer = 8, DetectSkillLayer = 9;
+
 		/// <summary>
 		/// arrSkills: five skills of three levels each, at (skill - 1) * 3 + level - 1, the index
 		/// CharacterChoseController and ButtonDisplayController use for the skill sprites. Each level is
@@ -172,6 +179,7 @@ namespace Example
 			{
 				// The zone that lands with the skill carries it; the effects only show it.
 				GameObject zone = Kit.Obj("detectSoldier", s, false, tag);
+				zone.layer = SkillLayer;
 				Kit.Box(zone, 3f, 2.5f);
 				zone.Add<DameOfSkill>().Dame = dame;
 				GameObject effect = Prefab(() => Effect(skill == 1 ? "effectThunderShoot" : "EffectSkill_" + skill));

@@ -29,6 +29,7 @@ namespace Example
 			Engine.LogSink = s => { };
 			Assets.Reset();
 			Scenes.Register();
+			Physics2D.IgnoreLayerCollision(Assets.SkillLayer, 0);   // the layer collision matrix: skill zones pass the Default layer (bodies, ranges)
 			Engine.LoadScene(0);
 			Engine.Step();
 		}

@@ -236,6 +236,19 @@ namespace Tests
 			Assert.True(skeleton.GetComponent<CharacterStatus>().isStuned);
 		}
 
+		[Fact]
+		public void AVarusArrowHitsTheSkeletonOnce()
+		{
+			using Play p = Battle(skill: 5);
+			p.Do("wait 21");
+			CharacterStatus skeleton = M.lstEnemy.Single().GetComponent<CharacterStatus>();
+			M.fPK += 50;   // Varus needs 150, as if five allies had fallen
+			p.Do("wait 1");
+			Vector3 at = Camera.main.WorldToScreenPoint(skeleton.transform.position + Vector3.up * 0.2f);
+			p.Do(Slot(7), $"move {at.x:0} {at.y:0}", "release", "wait 1.5");
+			Assert.Equal(skeleton.fStartingHP - 585, skeleton.fHP);
+		}
+
 		static readonly System.Collections.Generic.Dictionary<string, string> LaneMove = new() { ["Bot"] = Bot, ["Mid"] = Mid, ["Top"] = Top };
 
 		/// <summary>Map 1's first Skeleton comes (21 s); the unit of slot 2 is dragged onto its lane.</summary>

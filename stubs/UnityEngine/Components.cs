@@ -192,7 +192,15 @@ namespace UnityEngine
 	public static class Physics2D
 	{
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+		static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
 		internal static void Reset() => touching.Clear();
+
+		/// <summary>The layer collision matrix: colliders on these two layers never meet.</summary>
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			if (ignore) { ignoredLayers.Add((layer1, layer2)); ignoredLayers.Add((layer2, layer1)); }
+			else { ignoredLayers.Remove((layer1, layer2)); ignoredLayers.Remove((layer2, layer1)); }
+		}
 
 		internal static void Simulate()
 		{
@@ -204,7 +212,8 @@ namespace UnityEngine
 				{
 					Collider2D a = live[i], b = live[j];
 					Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if ((ra == null && rb == null) || (ra != null && ra == rb) || !(a.isTrigger || b.isTrigger)) continue;
+					if ((ra == null && rb == null) || (ra != null && ra == rb) || !(a.isTrigger || b.isTrigger)
+						|| ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
 					if (a.Overlaps(b)) now.Add(Key(a, b));
 				}
 			// As the scripts expect (Unity's Physics2D.callbacksOnDisable off): a collider that is disabled or whose object
