@@ -56,11 +56,14 @@ namespace Example
 			c.black = Kit.Blank("Black");
 			c.BGBlack = blackPopup;
 			c.BGUnlockCharacter = Popup("UnlockSlotBar");
+			CloseClip(c.BGUnlockCharacter, BarStatusClosed);
 			c.txtMoneyToUnlock = Text("Message", c.BGUnlockCharacter);
 			Kit.Img("ButtonUnlock", c.BGUnlockCharacter); Kit.Img("ButtonCancel", c.BGUnlockCharacter);
 			c.BGSoldier = Popup("NotEnoughSoldierBar");
+			CloseClip(c.BGSoldier, BarStatusClosed);
 			Text("Message", c.BGSoldier, "Buy more soldiers or skills first");
 			c.BGNotChose = Popup("NotChosenBar");
+			CloseClip(c.BGNotChose, BarStatusClosed);
 			Text("Message", c.BGNotChose, "Fill every slot first");
 			c.BarBuyGold = barBuyGold;
 			c.txtMoneyBuyIn = barBuyGold.transform.Find("MoneyNeed").gameObject;

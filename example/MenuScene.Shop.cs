@@ -111,6 +111,7 @@ namespace Example
 			m.btnUpgrade = Kit.Img("ButtonUpgradeSkill", panel);
 			m.upgradeParticle = Kit.Img("UpgradeParticle", panel, false);
 			m.BGNotEnough = Popup("NotEnoughStarBar", screen);
+			CloseClip(m.BGNotEnough, a => !a.GetBool("Down"));
 			Text("Message", m.BGNotEnough, "Not enough stars");
 			m.bgBlack = blackPopup;
 			m.indexBar = indexBar;

@@ -47,8 +47,10 @@ namespace Example
 			info.Add<Animator>();
 			Kit.Txt("Text", info, "Deploy soldiers on three lanes and destroy the enemy castle.");
 			Kit.Img("ButtonClose", info);
+			// The notice opens with "Down" true (its controller's default); DisablePopupNoti's false plays its close clip.
 			GameObject noti = Kit.Img("NotiPopup", canvas, false);
-			noti.Add<Animator>();
+			noti.Add<Animator>().Default("Down", true);
+			CloseClip(noti, a => !a.GetBool("Down"));
 			Kit.Txt("Message", noti, "Your name must have only letters, spaces and _");
 			Kit.Img("ButtonOK", noti);
 			GameObject black2 = Kit.Img("Black_2", canvas, false);
@@ -106,6 +108,7 @@ namespace Example
 			blackPopup = Kit.Img("BlackPopup", canvas, false);
 			barBuyGold = Kit.Img("BarBuyGold", canvas, false);
 			barBuyGold.Add<Animator>();
+			CloseClip(barBuyGold, BarStatusClosed);
 			Kit.Txt("MoneyNeed", barBuyGold);
 			Kit.Img("ButtonBuyGold", barBuyGold); Kit.Img("ButtonCancel", barBuyGold);
 			var buyBar = barBuyGold.Add<BarBuyGoldController>();
@@ -154,6 +157,16 @@ namespace Example
 			g.Add<Animator>();
 			return g;
 		}
+
+		/// <summary>The bar's close clip, played while closed holds: at its end (ClosingBar) the bar leaves the screen.</summary>
+		static void CloseClip(GameObject bar, System.Func<Animator, bool> closed)
+		{
+			bar.Add<ClosingBar>();
+			bar.GetComponent<Animator>().On(closed, 0.5f, "CloseClipEnd", loop: false);
+		}
+
+		/// <summary>"BarStatus" 1 opens a bar, 2 closes it.</summary>
+		static bool BarStatusClosed(Animator a) => a.GetInteger("BarStatus") == 2;
 
 		static GameObject Text(string name, GameObject parent, string text = "") => Kit.Txt(name, parent, text);
 	}

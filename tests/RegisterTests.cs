@@ -30,6 +30,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheNoticesOkTakesTheNoticeOffTheScreen()
+		{
+			using var p = new Play().Start();
+			p.Do("tap", "wait 1", "type InputName Bob!", "call MenuScene RegisterController.CompleteRegisterUser", "wait 1",
+				"call MenuScene RegisterController.DisablePopupNoti", "wait 1");
+			Assert.DoesNotContain("NotiPopup", p.Screen());
+		}
+
+		[Fact]
 		public void AReturningPlayerGoesStraightToTheMap()
 		{
 			using var p = new Play().Start();

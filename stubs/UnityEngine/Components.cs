@@ -89,6 +89,7 @@ namespace UnityEngine
 		public float speed = 1f;
 		public List<AnimationEventRule> events = new List<AnimationEventRule>();
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		readonly Dictionary<string, object> defaults = new Dictionary<string, object>();
 		AnimationEventRule current;
 		float stateTime;
 		public string lastPlayed;
@@ -103,6 +104,9 @@ namespace UnityEngine
 		public void ResetTrigger(string n) => parameters.Remove(n);
 		public void Play(string state) { lastPlayed = state; stateTime = 0; }
 		public void Play(string state, int layer, float time) => Play(state);
+
+		/// <summary>Declares a parameter's default in the controller (host side): it holds from the start and again after each switch-off.</summary>
+		public Animator Default(string n, object v) { defaults[n] = parameters[n] = v; return this; }
 
 		/// <summary>Declares an animation event (host side).</summary>
 		public Animator On(Func<Animator, bool> when, float time, string method, bool loop = true, float length = 1f)
@@ -128,8 +132,9 @@ namespace UnityEngine
 			if (state.loop && stateTime >= state.length) stateTime -= state.length;
 		}
 
-		// As Unity's Animator does when its object is deactivated: the state machine starts over.
-		internal void Rewind() { current = null; stateTime = 0; }
+		// As Unity's Animator does when its object is deactivated: the state machine starts over, and the
+		// parameters declared with Default go back to it (the others keep their values here).
+		internal void Rewind() { current = null; stateTime = 0; foreach (var d in defaults) parameters[d.Key] = d.Value; }
 	}
 
 	public class Rigidbody2D : Component
