@@ -63,6 +63,10 @@ namespace Example
 				case "release": Input.Release(); Engine.Step(); break;
 				case "key": Input.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Engine.Step(); break;
 				case "wait": Engine.Run(F(w[1])); break;
+				case "answer":
+					(AndroidRateUsPopUp.Current ?? throw new ArgumentException("no open dialog")).Answer((AndroidDialogResult)Enum.Parse(typeof(AndroidDialogResult), w[1]));
+					Engine.Step();
+					break;
 				case "show": Show(); break;
 				default: throw new ArgumentException("unknown command: " + w[0]);
 			}
@@ -98,13 +102,14 @@ namespace Example
 			return t == typeof(GameObject) ? g : g.GetComponent(t);
 		}
 
-		/// <summary>The screen as text: every active text with its object path, then the active images and sprites.</summary>
+		/// <summary>The screen as text: an open dialog by its title, every active text with its object path, then the active images and sprites.</summary>
 		public void Show() => Out.Write(Screenshot());
 
 		public static string Screenshot()
 		{
 			var sb = new StringBuilder();
 			sb.AppendLine("== scene " + Application.loadedLevelName + "  t=" + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + "s");
+			if (AndroidRateUsPopUp.Current != null) sb.AppendLine("  dialog \"" + AndroidRateUsPopUp.Current.title + "\"");
 			foreach (GameObject g in Engine.AllObjects().Where(o => o.activeInHierarchy).OrderBy(Kit.PathOf, StringComparer.Ordinal))
 			{
 				string text = g.GetComponent<InputField>()?.text ?? (g.GetComponent<Text>()?.enabled == true ? g.GetComponent<Text>().text : null)
