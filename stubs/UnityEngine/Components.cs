@@ -201,10 +201,10 @@ namespace UnityEngine
 		internal static void Reset() => touching.Clear();
 
 		/// <summary>The layer collision matrix: colliders on these two layers never meet.</summary>
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		public static void IgnoreLayerCollision(int layer1, int layer2)
 		{
-			if (ignore) { ignoredLayers.Add((layer1, layer2)); ignoredLayers.Add((layer2, layer1)); }
-			else { ignoredLayers.Remove((layer1, layer2)); ignoredLayers.Remove((layer2, layer1)); }
+			ignoredLayers.Add((layer1, layer2));
+			ignoredLayers.Add((layer2, layer1));
 		}
 
 		internal static void Simulate()
