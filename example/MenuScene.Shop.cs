@@ -42,6 +42,7 @@ namespace Example
 
 			// The upgrade bar slides in (Animator "Status" 1) and out (2); its AudioSource is the upgrade sound.
 			GameObject bar = Popup("BarUpgrade", screen);
+			CloseClip(bar, a => a.GetInteger("Status") == 2);
 			bar.Add<AudioSource>();
 			m.barUpgrade = bar;
 			m.objAva = Kit.Img("Ava", bar);
