@@ -114,7 +114,8 @@ public class BackButtonController : MonoBehaviour {
                     optionBar.GetComponent<OptionManager>().EnableScene(objMap);
                 }
                 // Returns early; the shared tail below would otherwise reopen shopChose over the
-                // restored screen.
+                // restored screen. The origin is cleared here too, as the tail would.
+                preScene = null;
                 return;
             }
             else if (objCharacter[0].activeInHierarchy)

@@ -17,6 +17,8 @@ public class BaseStatus : MonoBehaviour
 		+"please take a moment to rate it. Thanks for your support!";
 	private string rateUrl = "market://details?id=com.pelvetro.HeroesWars.Defense";
 	public float firstBaseHP,fBaseHP;
+	// The look last asked of ChangeStatus (2: under 60%, 3: under 30%), set at once.
+	private int curStatus;
 	public GameObject[] buttonsSlot;
 	public GameObject effectVictory;
 	public GameObject BarLose;
@@ -73,11 +75,11 @@ public class BaseStatus : MonoBehaviour
 		}
 		fBaseHP = fBaseHP - dame;
 		// The base changes looks once HP drops below 60% and again below 30%. For example, at 3000
-		// HP those points are 1800 and 900. The sprite check keeps the effect from replaying on
-		// every hit.
+		// HP those points are 1800 and 900. The status check keeps the effect from replaying on
+		// every hit, also while the delayed sprite swap is still to come.
 		if (fBaseHP / firstBaseHP < 0.3f) 
 		{
-			if (gameObject.GetComponent<SpriteRenderer> ().sprite != spriteBase [1]) 
+			if (curStatus != 3) 
 			{
 				ChangeStatus (3);
 			} 
@@ -92,7 +94,7 @@ public class BaseStatus : MonoBehaviour
 		} 
 		else if (fBaseHP / firstBaseHP < 0.6f) 
 		{
-			if (gameObject.GetComponent<SpriteRenderer> ().sprite != spriteBase [0])
+			if (curStatus != 2)
 			{
 				ChangeStatus (2);
 			}
@@ -297,6 +299,7 @@ public class BaseStatus : MonoBehaviour
 
 	void ChangeStatus(int stt)
 	{
+		curStatus = stt;
 		StartCoroutine (DelayEffectBlow (stt));
 	}
 

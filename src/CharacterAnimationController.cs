@@ -19,10 +19,10 @@ public class CharacterAnimationController : MonoBehaviour {
     }
     public void ChangeStatusCharacter()
     {
+        // A running cycle is stopped first, so calls don't stack cycles and idle stays idle.
+        CancelInvoke("ChangeAnimation");
         if(isBought)
         {
-            // Each call while isBought is true starts another repeating invoke. Nothing here
-            // cancels them, so repeated calls stack the cycles.
             InvokeRepeating("ChangeAnimation", 0, 5f);
         }else
         {

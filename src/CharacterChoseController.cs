@@ -896,6 +896,7 @@ public class CharacterChoseController : MonoBehaviour {
 		for(int a = 0 ; a < lengthOfArray ; a ++)
 		{
 			arrayIsChangePos[a] = false;
+			Frames[a].transform.localPosition = arrayArmyPos[a];
 		}
 		
 		for(int a = 0 ; a < lengthOfArray ; a++)
@@ -920,6 +921,7 @@ public class CharacterChoseController : MonoBehaviour {
 		for(int a = 0 ; a < lengthOfSkillArray ; a ++)
 		{
 			arrayIsSkillChangePos[a] = false;
+			FramesSkill[a].transform.localPosition = arraySkillPos[a];
 		}
 		
 		for(int a = 0 ; a < lengthOfSkillArray ; a++)

@@ -52,11 +52,12 @@ public class CharacterDetectSkill : MonoBehaviour
     }
     void OnTriggerStay2D(Collider2D col)
     {
-        // Repeat ticks only land when the elapsed time times 10 is an exact multiple of 5, so
-        // ticks depend on exact float timing and may be skipped.
+        // A repeat tick lands every half second while the enemy stays in the zone, timed from the
+        // last hit.
         if (col.gameObject.tag == "thunder" && transform.parent.gameObject.tag == "enemy"
-            && timeHit != 0 && timeHit != Time.time && (Time.time - timeHit) * 10 % 5 == 0)
+            && timeHit != 0 && timeHit != Time.time && Time.time - timeHit >= 0.5f)
         {
+            timeHit = Time.time;
             transform.parent.gameObject.GetComponent<CharacterStatus>().TakeDame(col.gameObject.GetComponent<DameOfSkill>().Dame);
         }
     }

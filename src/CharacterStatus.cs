@@ -107,6 +107,7 @@ public class CharacterStatus : MonoBehaviour {
 	void OnEnable() {
 		isLanded = false;
 		isDead = false;
+		fTimeStartingDead = 0;
 		isMove = true;
 		fDame = jsonThisSoldierInfo ["Dame"].f;
 		fStartingHP = fHP = jsonThisSoldierInfo ["HP"].f;
@@ -458,6 +459,7 @@ public class CharacterStatus : MonoBehaviour {
 							lstEffectBlood [i].transform.position = new Vector3 (transform.position.x, transform.position.y + 1.2f, transform.position.z);
 							lstEffectBlood [i].SetActive (true);
 							isInstance = false;
+							break;
 						}
 					}
 					if (isInstance) {

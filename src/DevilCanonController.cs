@@ -119,6 +119,10 @@ public class DevilCanonController : CharacterControllerManager {
 				lstEnemyAttacking.Add(col.gameObject);
 			}
 		}
+		// Skill damage is applied once, on entry.
+		if (col.gameObject.tag =="varus" && gameObject.tag =="enemy"){
+			gameObject.GetComponent<CharacterStatus>().TakeDame(col.gameObject.GetComponent<DameOfSkill>().Dame);
+		}
 	}
 	void OnTriggerStay2D(Collider2D col){
 		// isLanded only guards the first pair; the other matches apply before landing.
@@ -132,11 +136,6 @@ public class DevilCanonController : CharacterControllerManager {
 			if (!thisGameObjectScript.isAttack) {
 				thisGameObjectScript.isAttack = true;
 			}
-		}
-
-		// Skill damage here is applied on every physics step the overlap lasts, not once on entry.
-		if (col.gameObject.tag =="varus" && gameObject.tag =="enemy"){
-			gameObject.GetComponent<CharacterStatus>().TakeDame(col.gameObject.GetComponent<DameOfSkill>().Dame);
 		}
 	}
 	void OnTriggerExit2D(Collider2D col){

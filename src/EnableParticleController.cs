@@ -9,6 +9,7 @@ public class EnableParticleController : MonoBehaviour {
     public void EnableGameobject()
     {
         this.gameObject.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(DisableGameobject());
     }
 

@@ -224,21 +224,21 @@ public class FarmerController : MonoBehaviour {
 		if (col.gameObject.tag == "GoldMine") {
 			// A mine takes up to three farmers at once.
 			if (col.gameObject.GetComponent<GoldMineController> ().lstFarmer.Count< 3) {
-				col.gameObject.GetComponent<GoldMineController> ().lstFarmer.Add(gameObject);
+				if (!col.gameObject.GetComponent<GoldMineController> ().lstFarmer.Contains(gameObject)) col.gameObject.GetComponent<GoldMineController> ().lstFarmer.Add(gameObject);
 				scriptStatus.isAttack = true;
 				isPioneering = true;
 				goldMine = col.gameObject;
 			} else {
 				int numberFarmer =0 ;
-				// When the list already holds three, only active farmers count, so slots of
-				// disabled farmers can be filled again; the list still grows each time.
+				// When the list already holds three, only the other active farmers count, so slots
+				// of disabled farmers can be filled again; each farmer is listed once.
 				for (int i=0; i < col.gameObject.GetComponent<GoldMineController> ().lstFarmer.Count; i++) {
-					if (col.gameObject.GetComponent<GoldMineController> ().lstFarmer [i].activeInHierarchy) {
+					if (col.gameObject.GetComponent<GoldMineController> ().lstFarmer [i].activeInHierarchy && col.gameObject.GetComponent<GoldMineController> ().lstFarmer [i] != gameObject) {
 						numberFarmer++;
 					}
 				}
 				if (numberFarmer < 3) {
-					col.gameObject.GetComponent<GoldMineController> ().lstFarmer.Add(gameObject);
+					if (!col.gameObject.GetComponent<GoldMineController> ().lstFarmer.Contains(gameObject)) col.gameObject.GetComponent<GoldMineController> ().lstFarmer.Add(gameObject);
 					scriptStatus.isAttack = true;
 					isPioneering = true;
 					goldMine = col.gameObject;

@@ -207,18 +207,17 @@ public class MedicController : CharacterControllerManager {
 
 
 
-		// These branches register entries without setting attack mode or applying the stun.
-		// Because && binds tighter than ||, isLanded applies only to the first clause of each
-		// condition.
-		if (!thisGameObjectScript.isLanded && col.gameObject.tag == "ally" && childRange.tag == "allyRange" || col.gameObject.tag == "enemy" && childRange.tag == "enemyRange") {
+		// While airborne, these branches register entries without setting attack mode or applying
+		// the stun.
+		if (!thisGameObjectScript.isLanded && (col.gameObject.tag == "ally" && childRange.tag == "allyRange" || col.gameObject.tag == "enemy" && childRange.tag == "enemyRange")) {
 			if (!lstEnemyAttacking.Contains (col.gameObject)) {
 				lstEnemyAttacking.Add  (col.gameObject);
 			}
 			return;
-		} else if (!thisGameObjectScript.isLanded && col.gameObject.tag == "enemy" && childRange.tag == "allyRange" || 
+		} else if (!thisGameObjectScript.isLanded && (col.gameObject.tag == "enemy" && childRange.tag == "allyRange" || 
 			(col.gameObject.tag == "ally" && childRange.tag == "enemyRange") || 
 			(col.gameObject.tag == "allyBase" && childRange.tag == "enemyRange") || 
-			(col.gameObject.tag == "enemyBase" && childRange.tag == "allyRange")) {
+			(col.gameObject.tag == "enemyBase" && childRange.tag == "allyRange"))) {
 			if (!lstRealEnemy.Contains (col.gameObject)) {
 				lstRealEnemy.Add  (col.gameObject);
 			}
@@ -275,8 +274,8 @@ public class MedicController : CharacterControllerManager {
 			(col.gameObject.tag == "enemyBase" && childRange.tag == "allyRange")) {
 			// Attack mode is set only if not already on.
 			if (!thisGameObjectScript.isAttack) {
-				if (!lstEnemyAttacking.Contains (col.gameObject)) {
-					lstEnemyAttacking.Add  (col.gameObject);
+				if (!lstRealEnemy.Contains (col.gameObject)) {
+					lstRealEnemy.Add  (col.gameObject);
 				}
 				thisGameObjectScript.isAttack = true;
 			}

@@ -54,8 +54,7 @@ public class MiniMapController : MonoBehaviour {
 				lstNodeAlly [i].transform.parent = this.gameObject.transform;
 				lstNodeAlly [i].transform.localScale = new Vector3 (60f, 60f, 60f);
 				if (soldier.GetComponent<CharacterStatus> ().strLane == "Bot") {
-					// Reused ally markers start at node1.x, but new ones start at node1.x minus
-					// distance2Node, so the two cases start at different x.
+					// Ally markers start at node1.x whether reused or new.
 					lstNodeAlly [i].transform.localPosition = new Vector3 (node1.transform.localPosition.x, -11.4f, -5621.4f);
 					lstNodeAlly [i].SetActive (true);
 				} else if (soldier.GetComponent<CharacterStatus> ().strLane == "Mid") {
@@ -80,13 +79,13 @@ public class MiniMapController : MonoBehaviour {
 		temp.transform.parent = this.gameObject.transform;
 		temp.transform.localScale = new Vector3 (60f, 60f, 60f);
 		if (soldier.GetComponent<CharacterStatus> ().strLane == "Bot") {
-			temp.transform.localPosition = new Vector3 (node1.transform.localPosition.x - distance2Node, -11.4f, -5621.4f);
+			temp.transform.localPosition = new Vector3 (node1.transform.localPosition.x, -11.4f, -5621.4f);
 			temp.SetActive(true);
 		} else if (soldier.GetComponent<CharacterStatus> ().strLane == "Mid") {
-			temp.transform.localPosition = new Vector3 (node1.transform.localPosition.x - distance2Node, 1.5f, -5621.4f);
+			temp.transform.localPosition = new Vector3 (node1.transform.localPosition.x, 1.5f, -5621.4f);
 			temp.SetActive(true);
 		} else {
-			temp.transform.localPosition = new Vector3 (node1.transform.localPosition.x - distance2Node, 12f, -5621.4f);
+			temp.transform.localPosition = new Vector3 (node1.transform.localPosition.x, 12f, -5621.4f);
 			temp.SetActive(true);
 		}
 		lstNodeAlly.Add (temp);

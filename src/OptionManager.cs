@@ -112,9 +112,11 @@ public class OptionManager : MonoBehaviour {
                     objShop.SetActive(false);
                     objAward.SetActive(false);
                     objGoldBuy.SetActive(false);
-                    // Opening the map resets the toggle sprite to "shown", but isHideOptionBar and
-                    // the animator are left unchanged.
+                    // Opening the map shows the option bar: the toggle sprite, isHideOptionBar and
+                    // the animator all say "shown".
                     btnHideOption.GetComponent<Image>().sprite = imgHideButton[0];
+                    isHideOptionBar = false;
+                    animHideOption.SetBool("isHide", false);
                     if (!btnHideOption.activeInHierarchy)
                     {
                         btnHideOption.SetActive(true);
@@ -174,6 +176,8 @@ public class OptionManager : MonoBehaviour {
                 objAward.SetActive(false);
                 objGoldBuy.SetActive(false);
                 btnHideOption.GetComponent<Image>().sprite = imgHideButton[0];
+                isHideOptionBar = false;
+                animHideOption.SetBool("isHide", false);
                 
                 if (!btnHideOption.activeInHierarchy) {
                     btnHideOption.SetActive(true);

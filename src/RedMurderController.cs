@@ -76,10 +76,10 @@ public class RedMurderController : CharacterControllerManager
 		// Units tagged "abc" or "Untagged" ignore all triggers.
 		if (gameObject.tag == "abc" || gameObject.tag == "Untagged")
 			return;
-		// && binds tighter than ||, so the isLanded check only guards the first pair. Matches here
-		// return early and skip the stun and skill checks below.
-		if (!thisGameObjectScript.isLanded && col.gameObject.tag == "enemy" && childRange.tag == "allyRange" || col.gameObject.tag == "ally" && childRange.tag == "enemyRange"
-		    || col.gameObject.tag == "allyBase" && childRange.tag == "enemyRange" || col.gameObject.tag == "enemyBase" && childRange.tag == "allyRange") {
+		// While airborne, matches here are listed and return early, skipping the stun and skill
+		// checks below.
+		if (!thisGameObjectScript.isLanded && (col.gameObject.tag == "enemy" && childRange.tag == "allyRange" || col.gameObject.tag == "ally" && childRange.tag == "enemyRange"
+		    || col.gameObject.tag == "allyBase" && childRange.tag == "enemyRange" || col.gameObject.tag == "enemyBase" && childRange.tag == "allyRange")) {
 			if (!lstEnemyAttacking.Contains (col.gameObject))
 				lstEnemyAttacking.Add (col.gameObject);
 			return;
@@ -100,6 +100,8 @@ public class RedMurderController : CharacterControllerManager
 
 	void OnTriggerStay2D (Collider2D col)
 	{
+		if (gameObject.tag == "abc" || gameObject.tag == "Untagged")
+			return;
 		// isLanded only guards the first pair. This keeps adding targets that were already inside
 		// the range when the unit landed.
 		if (thisGameObjectScript.isLanded && col.gameObject.tag == "enemy" && childRange.tag == "allyRange" || col.gameObject.tag == "ally" && childRange.tag == "enemyRange"

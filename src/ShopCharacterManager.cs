@@ -456,13 +456,13 @@ public class ShopCharacterManager : MonoBehaviour {
 			fPoint++;
 			GamePlayManager.instance.gameMoney = GamePlayManager.instance.gameMoney - fMoneyToUpgrade;
 
+			StartCoroutine(GamePlayManager.instance.EffectCountToTarget(txtTotalMoney,(int)(GamePlayManager.instance.gameMoney + fMoneyToUpgrade) ,(int)GamePlayManager.instance.gameMoney));
 			NextMoney();
 			txtMoney.GetComponent<Text>().text = fMoneyToUpgrade.ToString();
 
 			txtPoint.GetComponent<Text>().text = "Point :" + fPoint.ToString();
 			GamePlayManager.instance.UpgradeCount++;
 
-			StartCoroutine(GamePlayManager.instance.EffectCountToTarget(txtTotalMoney,(int)(GamePlayManager.instance.gameMoney + fMoneyToUpgrade) ,(int)GamePlayManager.instance.gameMoney));
 
 			jsonUser.RemoveField("Money");
 			jsonUser.AddField("Money",GamePlayManager.instance.gameMoney);

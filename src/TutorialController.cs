@@ -180,9 +180,8 @@ public class TutorialController : MonoBehaviour
     private IEnumerator DelayTut_6()
     {
         yield return new WaitForSeconds(0.2f);
-        // Rotate is relative, so each run turns the finger further; later steps reset it with
-        // absolute eulerAngles.
-        fingerTransform.Rotate(new Vector3(0f, 180, -90));
+        // Absolute rotation, so a second run points the finger the same way.
+        fingerTransform.eulerAngles = new Vector3(0f, 180, -90);
         // After the flip the finger points from below-left, hence the negative offsets.
         fingerTransform.position = new Vector3(tutUIs[5].transform.position.x - 1f, tutUIs[5].transform.position.y - 1f, tutUIs[5].transform.position.z);
         finger.SetActive(true);

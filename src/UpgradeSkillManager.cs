@@ -261,13 +261,13 @@ public class UpgradeSkillManager : MonoBehaviour {
             for (int z = j; z < strSkillInfoDevided.Length; z++)        // Dua tu trong buoc hien tai vao string line
             {
                 // Each line fits at most 19 characters, counting one space per word. For "Hit all
-                // enemies in range", the running word lengths are 3, 6, 13 and 15. Adding "range"
-                // gives 15 + 5 + 1 = 21, which is over 19, so "range" starts the second line. A
-                // word of 19 characters or more never fits, so j never moves past it and every
-                // later line stays empty.
+                // enemies in range", the running counts are 4, 8, 16 and 19. Adding "range" gives
+                // 19 + 5 + 1 = 25, which is over 19, so "range" starts the second line. A word of
+                // 19 characters or more never fits, so j never moves past it and every later line
+                // stays empty.
                 if (count + strSkillInfoDevided[z].Length + 1 <= 19)          // So ky tu trong 1 dong Text
                 {
-                    count += strSkillInfoDevided[z].Length;
+                    count += strSkillInfoDevided[z].Length + 1;
                     strLine += " " + strSkillInfoDevided[z];
                     if (z == strSkillInfoDevided.Length - 1)
                     {
@@ -518,8 +518,8 @@ public class UpgradeSkillManager : MonoBehaviour {
             // Not enough stars: the dimmed background and the sliding popup are shown, and nothing
             // is spent.
             bgBlack.SetActive(true);
-            BGNotEnough.GetComponent<Animator>().SetBool("Down", true);
             BGNotEnough.SetActive(true);
+            BGNotEnough.GetComponent<Animator>().SetBool("Down", true);
         }
         // Runs on both paths, so the level dots and icons are redrawn from fSkillLevel whether or
         // not the upgrade went through.

@@ -182,6 +182,10 @@ namespace Tests
 			Assert.True(Shown("ArmyBar") && Shown("ArmyTopBar") && !Shown("GoldBuyScene") && !Shown("IndexBar"));
 			Assert.Equal(2000, Money(p));
 			Assert.False(p.Save()["SlotInfo"]["Slot_3"]["Own"].b);
+			// A later bank visit from the option bar has no origin: Back returns to the map.
+			p.Do("call ArmyTopBar CharacterChoseController.BackToMapchose", "call BarOption OptionManager.EnableScene GoldBuyScene",
+				"call ButtonBack BackButtonController.ReturnScene");
+			Assert.True(Shown("MapChoseScene") && !Shown("ArmyBar") && !Shown("GoldBuyScene"));
 		}
 
 		// ----- 8. the soldier shop -----
