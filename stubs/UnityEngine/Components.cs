@@ -94,13 +94,16 @@ namespace UnityEngine
 		float stateTime;
 		public string lastPlayed;
 
-		public void SetBool(string n, bool v) => parameters[n] = v;
+		// As in Unity, an Animator whose object is inactive is not playing its controller, so a value
+		// set then is lost (Unity warns "Animator is not playing an AnimatorController").
+		void Set(string n, object v) { if (isActiveAndEnabled) parameters[n] = v; }
+		public void SetBool(string n, bool v) => Set(n, v);
 		public bool GetBool(string n) => parameters.TryGetValue(n, out object v) && v is bool b && b;
-		public void SetInteger(string n, int v) => parameters[n] = v;
+		public void SetInteger(string n, int v) => Set(n, v);
 		public int GetInteger(string n) => parameters.TryGetValue(n, out object v) && v is int i ? i : 0;
-		public void SetFloat(string n, float v) => parameters[n] = v;
+		public void SetFloat(string n, float v) => Set(n, v);
 		public float GetFloat(string n) => parameters.TryGetValue(n, out object v) && v is float f ? f : 0f;
-		public void SetTrigger(string n) => parameters[n] = true;
+		public void SetTrigger(string n) => Set(n, true);
 		public void ResetTrigger(string n) => parameters.Remove(n);
 		public void Play(string state) { lastPlayed = state; stateTime = 0; }
 		public void Play(string state, int layer, float time) => Play(state);
