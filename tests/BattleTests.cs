@@ -249,6 +249,32 @@ namespace Tests
 			Assert.Equal(skeleton.fStartingHP - 585, skeleton.fHP);
 		}
 
+		[Fact]
+		public void AThunderStrikesTheSkeletonStayingUnderItAgainHalfASecondLater()
+		{
+			using Play p = Battle();
+			p.Do("wait 21");
+			CharacterStatus skeleton = M.lstEnemy.Single().GetComponent<CharacterStatus>();
+			Vector3 at = Camera.main.WorldToScreenPoint(skeleton.transform.position + Vector3.up * 0.2f);
+			p.Do(Slot(7), $"move {at.x:0} {at.y:0}", "release", "wait 1.5");
+			// The strike as it lands, and its tick at 0.5 s, while the zone lasts (0.9 s).
+			Assert.Equal(skeleton.fStartingHP - 2 * (200 - skeleton.fArmor), skeleton.fHP);
+		}
+
+		[Fact]
+		public void ADevilCanonTakesAVarusArrowOnce()
+		{
+			using Play p = Battle(15, skill: 5);
+			// Map 15 sends a Devil canon at 40 s.
+			p.Do("wait 42");
+			CharacterStatus canon = M.lstEnemy.Single(e => e.name == "Devil canon(Clone)").GetComponent<CharacterStatus>();
+			M.fPK = 150;
+			p.Do("wait 0.5");
+			Vector3 at = Camera.main.WorldToScreenPoint(canon.transform.position + Vector3.up * 0.2f);
+			p.Do(Slot(7), $"move {at.x:0} {at.y:0}", "release", "wait 1.5");
+			Assert.Equal(canon.fStartingHP - (600 - canon.fArmor), canon.fHP);
+		}
+
 		static readonly System.Collections.Generic.Dictionary<string, string> LaneMove = new() { ["Bot"] = Bot, ["Mid"] = Mid, ["Top"] = Top };
 
 		/// <summary>Map 1's first Skeleton comes (21 s); the unit of slot 2 is dragged onto its lane.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Example;
 using UnityEngine;
@@ -186,6 +187,24 @@ namespace Tests
 			p.Do("call ArmyTopBar CharacterChoseController.BackToMapchose", "call BarOption OptionManager.EnableScene GoldBuyScene",
 				"call ButtonBack BackButtonController.ReturnScene");
 			Assert.True(Shown("MapChoseScene") && !Shown("ArmyBar") && !Shown("GoldBuyScene"));
+		}
+
+		[Fact]
+		public void ASoldierOrSkillGotSinceTheLastVisitTakesItsOwnPlaceOnTheArmyScreen()
+		{
+			using var p = Player(s => { Put(s, "Money", 20000); Put(s, "Star", 10); Put(s["CharacterInfo"]["Shielder"], "Own", true); Put(s["SkillInfo"]["Skill_3"], "Level", 1); });
+			p.Do("call ArmyTopBar CharacterChoseController.ChoseMap 1");
+			// Farmer and SwordMan, then the Shielder packed into the third place; Skill_1, then Skill_3 in the second.
+			Assert.Equal((240f, 120f), (Kit.Find("Soldiers/Shielder").transform.localPosition.x, Kit.Find("Skills/Skill_3").transform.localPosition.x));
+			p.Do("call ArmyTopBar CharacterChoseController.BackToMapchose", "call BarOption OptionManager.EnableScene ShopScene",
+				"call ShopScene ShopManager.ChoseShop Character", "call CharacterShop ShopCharacterManager.LoadCharacterInfo Spearman",
+				"call CharacterShop ShopCharacterManager.BuySoldier", "call ButtonBack BackButtonController.ReturnScene",
+				"call ShopScene ShopManager.ChoseShop Skill", "call SkillShop UpgradeSkillManager.ChoseSkill Skill_2", "call SkillShop UpgradeSkillManager.UpgradeSKill",
+				"call ButtonBack BackButtonController.ReturnScene", "call BarOption OptionManager.EnableScene MapChoseScene", "call ArmyTopBar CharacterChoseController.ChoseMap 1");
+			float[] soldiers = new[] { "Farmer", "SwordMan", "Spearman", "Shielder" }.Select(n => Kit.Find("Soldiers/" + n).transform.localPosition.x).ToArray();
+			float[] skills = new[] { 1, 2, 3 }.Select(n => Kit.Find("Skills/Skill_" + n).transform.localPosition.x).ToArray();
+			Assert.Equal(new[] { 0f, 120f, 240f, 360f }, soldiers);
+			Assert.Equal(new[] { 0f, 120f, 240f }, skills);
 		}
 
 		// ----- 8. the soldier shop -----
