@@ -319,6 +319,20 @@ namespace Tests
 			Assert.True(sword.fHP > hp, "hp " + hp + " -> " + sword.fHP);
 		}
 
+		[Fact]
+		public void AMedicLandingOnASkeletonAtTheGateFightsItAndDoesNotHealIt()
+		{
+			using Play p = Battle(unit: "Medic/8");
+			p.Do("wait 21");
+			CharacterStatus skeleton = M.lstEnemy.Single().GetComponent<CharacterStatus>();
+			for (int i = 0; i < 90 && !skeleton.isAttack; i++) p.Do("wait 0.5");
+			M.fGold += 100;   // the Medic (100) needs more gold than a battle starts with
+			// She lands already inside the range of the Skeleton striking the castle, so only her stay messages meet it.
+			p.Do(Slot(2), LaneMove[skeleton.strLane], "release", "wait 6");
+			Assert.DoesNotContain(skeleton.gameObject, Live("Medic").Single().GetComponent<MedicController>().lstEnemyAttacking);
+			Assert.True(skeleton.fHP <= 0, "hp " + skeleton.fHP);
+		}
+
 		// The castle's last HP struck as a soldier's Attack deals it.
 		static void Fell(string castle) { BaseStatus b = Kit.Find(castle).GetComponent<BaseStatus>(); b.TakeDame(b.fBaseHP, 0); }
 
