@@ -100,6 +100,9 @@ public class DeathRayController : CharacterControllerManager {
 
 	}
 	void OnTriggerStay2D(Collider2D col){
+		if (gameObject.tag == "abc" || gameObject.tag == "Untagged") {
+			return;
+		}
 		// isLanded only guards the first pair; ally, base and enemy-range matches are taken before
 		// landing.
 		if ((thisGameObjectScript.isLanded && col.gameObject.tag == "enemy" && childRange.gameObject.tag == "allyRange") || 

@@ -125,6 +125,9 @@ public class DevilCanonController : CharacterControllerManager {
 		}
 	}
 	void OnTriggerStay2D(Collider2D col){
+		if (gameObject.tag == "abc" || gameObject.tag == "Untagged") {
+			return;
+		}
 		// isLanded only guards the first pair; the other matches apply before landing.
 		if ((thisGameObjectScript.isLanded && col.gameObject.tag == "enemy" && childRange.gameObject.tag == "allyRange") || 
 			col.gameObject.tag == "ally" && childRange.gameObject.tag == "enemyRange" || 

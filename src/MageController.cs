@@ -119,6 +119,9 @@ public class MageController : CharacterControllerManager {
 	/// mode back on. Since &amp;&amp; binds tighter than ||, isLanded guards only the first clause.
 	/// </summary>
 	void OnTriggerStay2D(Collider2D col){
+		if (this.gameObject.tag == "abc" || this.gameObject.tag == "Untagged") {			// safety check for untagged GamePlayObjects
+			return;
+		}
 
 		if (thisGameObjectScript.isLanded && col.gameObject.tag == "enemy" && childRange.tag == "allyRange" || 
 			(col.gameObject.tag == "ally" && childRange.tag == "enemyRange") || 

@@ -256,6 +256,9 @@ public class MedicController : CharacterControllerManager {
 	/// </summary>
 	/// <param name="col">Col.</param>
 	void OnTriggerStay2D(Collider2D col){
+		if (this.gameObject.tag == "abc" || this.gameObject.tag == "Untagged") {			// safety check for untagged GamePlayObjects
+			return;
+		}
 
 		if (thisGameObjectScript.isLanded && col.gameObject.tag == "ally" && childRange.tag == "allyRange" || col.gameObject.tag == "enemy" && childRange.tag == "enemyRange") {
 			if (!lstEnemyAttacking.Contains (col.gameObject)) {
