@@ -84,7 +84,7 @@ public class AwardManager : MonoBehaviour {
 	{
         // The event is sent before the key is checked, so every press is counted, even for unknown
         // keys.
-        SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Get Reward " + nameReward);
+        AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Get Reward " + nameReward);
 
         if (GamePlayManager.instance.isOnSound)
         {

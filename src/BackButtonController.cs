@@ -71,7 +71,7 @@ public class BackButtonController : MonoBehaviour {
             // EVENT
             if (objAward.activeInHierarchy)
             {
-                SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Back from AwardScene");
+                AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Back from AwardScene");
                 objAward.SetActive(false);
                 optionBar.SetActive(true);
                 optionBar.GetComponent<OptionManager>().EnableScene(objMap);
@@ -81,7 +81,7 @@ public class BackButtonController : MonoBehaviour {
 
             else if (objBank.activeInHierarchy)
             {
-                SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Back from BankScene");
+                AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Back from BankScene");
                 objBank.SetActive(false);
                 optionBar.SetActive(true);
                 // Null means the bank was opened without a recorded origin, so it falls back to
@@ -120,7 +120,7 @@ public class BackButtonController : MonoBehaviour {
             }
             else if (objCharacter[0].activeInHierarchy)
             {
-                SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Back from UpgradeCharacterScene");
+                AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Back from UpgradeCharacterScene");
                 for (int i = 0; i < objCharacter.Length; i++)
                 {
                     objCharacter[i].SetActive(false);
@@ -128,7 +128,7 @@ public class BackButtonController : MonoBehaviour {
             }
             else if (objSkill[0].activeInHierarchy)
             {
-                SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Back from UpgradeSkillScene");
+                AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Back from UpgradeSkillScene");
                 for (int i = 0; i < objSkill.Length; i++)
                 {
                     objSkill[i].SetActive(false);
@@ -136,7 +136,7 @@ public class BackButtonController : MonoBehaviour {
             }
             else
             {
-                SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Back from UpgradeBaseScene");
+                AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Back from UpgradeBaseScene");
                 for (int i = 0; i < objBase.Length; i++)
                 {
                     objBase[i].SetActive(false);

@@ -38,12 +38,12 @@ public class BackgroundMusic : MonoBehaviour
     {
         // Only restarts music when neither win nor lose is set, so the toggle can stop music on a
         // result screen but not resume it there.
-        if ((bgMusic as AudioSource).isPlaying)
-            (bgMusic as AudioSource).Stop();
+        if (bgMusic.isPlaying)
+            bgMusic.Stop();
         else
             if (GamePlayManager.instance.isWin == false && GamePlayManager.instance.isLose == false)
             {
-                (bgMusic as AudioSource).Play();
+                bgMusic.Play();
             }
     }
 }

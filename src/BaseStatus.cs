@@ -254,7 +254,7 @@ public class BaseStatus : MonoBehaviour
 
 		// The HP bar can go below zero, since fBaseHP is not clamped. If firstBaseHP is zero the
 		// ratio is not a number.
-		displayHP.GetComponent<Image>().fillAmount = (float)(fBaseHP/firstBaseHP);
+		displayHP.GetComponent<Image>().fillAmount = fBaseHP/firstBaseHP;
 	}
 
 	/// <summary>

@@ -33,7 +33,7 @@ public class ButtonPauseController : MonoBehaviour {
         {
             return;
         }
-        SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Pause Game");
+        AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Pause Game");
         // Stops gameplay time; resuming is left to PauseController.Resume.
         Time.timeScale = 0;
         barPause.SetActive(true);

@@ -36,7 +36,7 @@ public class FinishGamePlay : MonoBehaviour {
 	}
 
 	public void ReplayThisMap() {
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Replay when lose");
+		AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Replay when lose");
 
 		if (ObscuredPrefs.GetInt ("isTutorial") == 1) {
 			return;
@@ -48,7 +48,7 @@ public class FinishGamePlay : MonoBehaviour {
 	}
 
 	public void QuitThisMap() {
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Quit when lose");
+		AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Quit when lose");
 
 		if (ObscuredPrefs.GetInt ("isTutorial") == 1) {
 			TutorialController.instance.DisableFinger ();
@@ -73,7 +73,7 @@ public class FinishGamePlay : MonoBehaviour {
 
 	void ShowInterAds() {
 		if (ObscuredPrefs.GetInt ("isTutorial") == 0 && ObscuredPrefs.GetInt ("RemoveAds") == 0) {
-			SA_Singleton<AndroidAdMobController>.instance.ShowInterstitialAd();
+			AndroidAdMobController.instance.ShowInterstitialAd();
 		}
 	}
 }

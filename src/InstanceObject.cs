@@ -21,7 +21,7 @@ public class InstanceObject : MonoBehaviour {
 	}
 
 	public void InstanceObjects(float slotnumber) {
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Click character slot " + slotnumber.ToString());
+		AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Click character slot " + slotnumber.ToString());
 		// Spawning is blocked only when isWin and isLose are both true.
 		if (GamePlayManager.instance.isWin == true && GamePlayManager.instance.isLose == true) {
 			

@@ -33,7 +33,7 @@ public class MedicController : CharacterControllerManager {
 					CheckEnemyDead ();
 					// Attack mode ends only when both lists are empty, letting the medic idle or
 					// walk again.
-					if (lstEnemyAttacking.Count == 0 && gameObject.GetComponent <MedicController> ().lstRealEnemy.Count == 0) {
+					if (lstEnemyAttacking.Count == 0 && lstRealEnemy.Count == 0) {
 						thisGameObjectScript.isAttack = false;
 						return;
 					}

@@ -61,14 +61,14 @@ public class OptionManager : MonoBehaviour {
                     // The animator bool is written only when it changes, so repeated presses don't
                     // restart the transition.
                     if (!animHideOption.GetBool("isHide")) { animHideOption.SetBool("isHide", true); }
-                    SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Hide option bar");
+                    AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Hide option bar");
                 }
                 else
                 {
                     isHideOptionBar = false;
                     btnHideOption.GetComponent<Image>().sprite = imgHideButton[0];
                     if (animHideOption.GetBool("isHide")) { animHideOption.SetBool("isHide", false); }
-                    SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Show option bar");
+                    AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Show option bar");
                 }
                 
             }
@@ -98,7 +98,7 @@ public class OptionManager : MonoBehaviour {
     /// </summary>
     public void EnableScene(GameObject objScene)
     {
-        SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Enable Scene" + objScene.name);
+        AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Enable Scene" + objScene.name);
         if (ObscuredPrefs.GetInt("isTutorial") == 1)
         {
             // During the tutorial only the map and shop screens can open, and only at steps 0, 12,

@@ -82,13 +82,13 @@ public class RegisterController : MonoBehaviour {
 		}
     }
 	public void ClickButtonSetting(){
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent ("Button", "Click", "Setting");
+		AndroidGoogleAnalytics.Instance.SendEvent ("Button", "Click", "Setting");
 		isTouchButton = true;
 		bgBlack.SetActive (true);
 		bgSetting.SetActive (true);
 	}
 	public void ClickButtonInfo(){
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent ("Button", "Click", "Info");
+		AndroidGoogleAnalytics.Instance.SendEvent ("Button", "Click", "Info");
 		isTouchButton = true;
 		bgBlack.SetActive (true);
 		bgInfo.SetActive (true);
@@ -98,7 +98,7 @@ public class RegisterController : MonoBehaviour {
 	/// not also trigger a delayed Registered.
 	/// </summary>
 	public void CancelBar(){
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent ("Button", "Click", "Cancel in InfoBar");
+		AndroidGoogleAnalytics.Instance.SendEvent ("Button", "Click", "Cancel in InfoBar");
 		StartCoroutine (DelayCancelTouchButton ());
 		bgBlack.SetActive (false);
 	}
@@ -130,7 +130,7 @@ public class RegisterController : MonoBehaviour {
 	/// AvaName, so avatar objects must be named the way the save readers expect, e.g. "Ava_1".
 	/// </summary>
 	public void choseAvatar(Image ava){
-        SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Chose Avatar");
+        AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Chose Avatar");
         avatarRing.rectTransform.position = ava.rectTransform.position;
 		strCurrentAvaName = ava.name;
 	}
@@ -138,7 +138,7 @@ public class RegisterController : MonoBehaviour {
 		gameObject.SetActive (active);
 	}
 	public void CompleteRegisterUser(){
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent ("Button", "Click", "OK in RegisterBar");
+		AndroidGoogleAnalytics.Instance.SendEvent ("Button", "Click", "OK in RegisterBar");
 
 		// A name of only spaces gives an empty string after Trim and shows the notice instead of
 		// saving.
@@ -190,7 +190,7 @@ public class RegisterController : MonoBehaviour {
 		return false;
 	}
 	public void DisablePopupNoti(){
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent ("Button", "Click", "OK in NotiPopup");
+		AndroidGoogleAnalytics.Instance.SendEvent ("Button", "Click", "OK in NotiPopup");
 		bgNoti.GetComponent<Animator> ().SetBool ("Down", false);
 		black_2.SetActive (false);
 	}

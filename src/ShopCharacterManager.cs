@@ -73,7 +73,7 @@ public class ShopCharacterManager : MonoBehaviour {
 	#endregion
 	public void LoadCharacterInfo(string strCharacterName)
 	{
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Chose to upgrade/buy" + strCharacterName);
+		AndroidGoogleAnalytics.Instance.SendEvent("Button","Click","Chose to upgrade/buy" + strCharacterName);
 		barUpgrade.SetActive(true);
 		// While the tutorial runs, only the Spearman can be opened. After tutorial step 17, this
 		// call only refreshes the plus icons from the fPoint value already loaded and returns
@@ -358,7 +358,7 @@ public class ShopCharacterManager : MonoBehaviour {
 	{
 		// The purchase is allowed when gold minus price is zero or more, so a player with exactly
 		// the price can buy and ends at 0 gold.
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Buy Soldier" + strCurrCharacterName);
+		AndroidGoogleAnalytics.Instance.SendEvent("Button","Click","Buy Soldier" + strCurrCharacterName);
 		if (GamePlayManager.instance.gameMoney - fMoney >= 0)
 		{
 			if(ObscuredPrefs.GetInt("isTutorial") == 1 )
@@ -431,7 +431,7 @@ public class ShopCharacterManager : MonoBehaviour {
 	
 	public void UpgradeLevel()
 	{
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Upgrade Level " + strCurrCharacterName);
+		AndroidGoogleAnalytics.Instance.SendEvent("Button","Click","Upgrade Level " + strCurrCharacterName);
 		if(GamePlayManager.instance.gameMoney >= fMoneyToUpgrade)
 		{
 			// During the tutorial, once the step counter is past 17 the upgrade does nothing at
@@ -540,22 +540,22 @@ public class ShopCharacterManager : MonoBehaviour {
 				case 1:
 					fDame = AddDame();
 					txtDame.GetComponent<Text>().text = fDame.ToString();
-					SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Upgrade dame of " + strCurrCharacterName);
+					AndroidGoogleAnalytics.Instance.SendEvent("Button","Click","Upgrade dame of " + strCurrCharacterName);
 					break;
 				case 2:
 					fHp = AddHp();
 					txtHP.GetComponent<Text>().text = fHp.ToString();
-					SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Upgrade HP of " + strCurrCharacterName);
+					AndroidGoogleAnalytics.Instance.SendEvent("Button","Click","Upgrade HP of " + strCurrCharacterName);
 					break;
 				case 3:
 					fSpeed = AddSpeed();
 					txtSpeed.GetComponent<Text>().text = fSpeed.ToString();
-					SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Upgrade speed of " + strCurrCharacterName);
+					AndroidGoogleAnalytics.Instance.SendEvent("Button","Click","Upgrade speed of " + strCurrCharacterName);
 					break;
 				case 4:
 					fArmor = AddArmor();
 					txtArmor.GetComponent<Text>().text = fArmor.ToString();
-					SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Upgrade Armor of " + strCurrCharacterName);
+					AndroidGoogleAnalytics.Instance.SendEvent("Button","Click","Upgrade Armor of " + strCurrCharacterName);
 					break;
 			}
 			fPoint--;
@@ -651,7 +651,7 @@ public class ShopCharacterManager : MonoBehaviour {
 	#endregion
 	public void CancelUpgradeBar()
 	{
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Cancel UpgradeBar of " + strCurrCharacterName);
+		AndroidGoogleAnalytics.Instance.SendEvent("Button","Click","Cancel UpgradeBar of " + strCurrCharacterName);
 		// During the tutorial, the upgrade bar closes only at step 19. At any other tutorial step
 		// this call only sends the analytics event.
 		if(ObscuredPrefs.GetInt("isTutorial") == 1)

@@ -13,7 +13,7 @@ public class ShopManager : MonoBehaviour {
 	/// </summary>
 	public void ChoseShop(GameObject obj)
 	{
-		SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button","Click","Chose shop" + obj.name);
+		AndroidGoogleAnalytics.Instance.SendEvent("Button","Click","Chose shop" + obj.name);
 
 		// During the tutorial only the Character shop can be opened, and at step 21 every choice
 		// is ignored.

@@ -21,8 +21,8 @@ public class SkillController_1_1_1 : MonoBehaviour {
 	{
 		// Both base objects must exist in the scene when this wakes, or Find returns null and this
 		// line throws. The drop field below is measured from their x positions.
-		allyBase = GameObject.Find ("BG_1").gameObject.transform;
-		enemyBase = GameObject.Find ("BG_2").gameObject.transform;
+		allyBase = GameObject.Find ("BG_1").transform;
+		enemyBase = GameObject.Find ("BG_2").transform;
 		thisGameobjectTransform = transform;
 		imgRingSpriteRenderer = imgRing.GetComponent<SpriteRenderer> ();
 	}

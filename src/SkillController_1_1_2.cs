@@ -22,8 +22,8 @@ public class SkillController_1_1_2 : MonoBehaviour {
 	/// </summary>
 	void Awake ()
 	{
-		allyBase = GameObject.Find ("BG_1").gameObject.transform;
-		enemyBase = GameObject.Find ("BG_2").gameObject.transform;
+		allyBase = GameObject.Find ("BG_1").transform;
+		enemyBase = GameObject.Find ("BG_2").transform;
 		thisGameObjectTransform = transform;
 		imgRingRenderer = imgRing.GetComponent <SpriteRenderer> ();
 	}

@@ -29,8 +29,8 @@ public class SkillController_1_1_3 : MonoBehaviour {
     /// awakes. The aim zone is measured from their x positions.
     /// </summary>
     void Awake(){
-        allyBase = GameObject.Find("BG_1").gameObject.transform;
-        enemyBase = GameObject.Find("BG_2").gameObject.transform;
+        allyBase = GameObject.Find("BG_1").transform;
+        enemyBase = GameObject.Find("BG_2").transform;
         thisGameObjectTransform = this.transform;
         imgRingRenderer = imgRing.GetComponent<SpriteRenderer>();
     }

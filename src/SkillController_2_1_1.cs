@@ -24,8 +24,8 @@ public class SkillController_2_1_1 : MonoBehaviour {
 
     void Awake()
     {
-        allyBase = GameObject.Find("BG_1").gameObject.transform;
-        enemyBase = GameObject.Find("BG_2").gameObject.transform;
+        allyBase = GameObject.Find("BG_1").transform;
+        enemyBase = GameObject.Find("BG_2").transform;
         thisGameObjectTransform = this.transform;
         this.imgRingRenderer = this.imgRing.GetComponent<SpriteRenderer>();
     }
@@ -118,7 +118,7 @@ public class SkillController_2_1_1 : MonoBehaviour {
             // These are added to the pool for later reuse.
             for (int k = 0; k < this.Detector.GetComponent<DetectEnemyInRange>().ringDisplaySkill.Length; k++)
             {
-                GameObject ringDisplay = (GameObject)Instantiate(this.effect, new Vector3(this.Detector.GetComponent<DetectEnemyInRange>().ringDisplaySkill[k].transform.position.x, this.Detector.GetComponent<DetectEnemyInRange>().ringDisplaySkill[k].transform.position.y), Quaternion.identity); ;
+                GameObject ringDisplay = (GameObject)Instantiate(this.effect, new Vector3(this.Detector.GetComponent<DetectEnemyInRange>().ringDisplaySkill[k].transform.position.x, this.Detector.GetComponent<DetectEnemyInRange>().ringDisplaySkill[k].transform.position.y), Quaternion.identity);
                 this.lstSkillDisplay.Add(ringDisplay);
             }
             

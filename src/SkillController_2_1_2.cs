@@ -19,8 +19,8 @@ public class SkillController_2_1_2 : MonoBehaviour {
     private SpriteRenderer imgRingRenderer;
     void Awake()
     {
-        allyBase = GameObject.Find("BG_1").gameObject.transform;
-        enemyBase = GameObject.Find("BG_2").gameObject.transform;
+        allyBase = GameObject.Find("BG_1").transform;
+        enemyBase = GameObject.Find("BG_2").transform;
         thisGameObjectTransform = this.transform;
         this.imgRingRenderer = this.imgRing.GetComponent<SpriteRenderer>();
     }

@@ -25,7 +25,7 @@ public class TutorialController : MonoBehaviour
     private void Awake()
     {
         // Runs before anything else in Awake, on every scene load that holds this component.
-        SA_Singleton<AndroidGoogleAnalytics>.Instance.StartTracking();
+        AndroidGoogleAnalytics.Instance.StartTracking();
         
         instance = this;
         fingerTransform = finger.transform;

@@ -141,7 +141,7 @@ public class UpgradeCastle : MonoBehaviour
 		//Upgrade castle
 		public void UpgradeCastleHP ()
 		{
-				SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent ("Button", "Click", "Upgrade Base'HP");
+				AndroidGoogleAnalytics.Instance.SendEvent ("Button", "Click", "Upgrade Base'HP");
 				// Affordable when money covers the cost exactly: with 20000 money and a 20000 cost
 				// the upgrade goes ahead and leaves 0.
 				if (GamePlayManager.instance.gameMoney - fMoneyHP >= 0) {
@@ -209,7 +209,7 @@ public class UpgradeCastle : MonoBehaviour
 		public void UpgradeCastlePK ()
 		{
 
-				SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent ("Button", "Click", "Upgrade Base'PK");
+				AndroidGoogleAnalytics.Instance.SendEvent ("Button", "Click", "Upgrade Base'PK");
 
 				if (GamePlayManager.instance.gameMoney - fMoneyPK >= 0) {
 						if (GamePlayManager.instance.isOnSound) {
@@ -253,7 +253,7 @@ public class UpgradeCastle : MonoBehaviour
 
 		public void UpgradeCastleHumanLimit ()
 		{
-				SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent ("Button", "Click", "Upgrade Base'Humanlimit");
+				AndroidGoogleAnalytics.Instance.SendEvent ("Button", "Click", "Upgrade Base'Humanlimit");
 				if (GamePlayManager.instance.gameMoney - fMoneyLimit >= 0) {
 						if (GamePlayManager.instance.isOnSound) {
 								audioUpgrade.Play ();
@@ -299,7 +299,7 @@ public class UpgradeCastle : MonoBehaviour
 		/// </summary>
 		void BuyGoldBar (float fMoney)
 		{
-				SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent ("Button", "Click", "Buy gold Bar from UpgradeBase");
+				AndroidGoogleAnalytics.Instance.SendEvent ("Button", "Click", "Buy gold Bar from UpgradeBase");
 
 				// Shows only the shortfall. For example, a cost of 30000 with 12000 in hand shows
 				// 18000.

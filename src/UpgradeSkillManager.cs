@@ -80,7 +80,7 @@ public class UpgradeSkillManager : MonoBehaviour {
     /// </summary>
     public void ChoseSkill(string strSkillName)         //Hiển thị thông tin về từng kỹ năng
     {
-        SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Chose skill " + strSkillName + "to Upgrade");
+        AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Chose skill " + strSkillName + "to Upgrade");
         strCurrentSkillName = strSkillName;
         jsonCurrentSkill = jsonSkillInfo[strCurrentSkillName];
         fSkillLevel = jsonCurrentSkill["Level"].f;
@@ -488,7 +488,7 @@ public class UpgradeSkillManager : MonoBehaviour {
 
     public void UpgradeSKill()      // Nâng cấp khả năng 
     {
-        SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Upgrade skill " + strCurrentSkillName);     
+        AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Upgrade skill " + strCurrentSkillName);     
         // The player's star count lives on GamePlayManager, not in the local copy of UserInfo. The
         // upgrade goes ahead only if the stars are at least the cost, so spending down to exactly
         // zero is allowed.
@@ -531,7 +531,7 @@ public class UpgradeSkillManager : MonoBehaviour {
     /// </summary>
     public void CancelBar()
     {
-        SA_Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("Button", "Click", "Hide NotEnoughStar Popup");
+        AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Hide NotEnoughStar Popup");
         bgBlack.SetActive(false);
         BGNotEnough.GetComponent<Animator>().SetBool("Down", false);
     }
