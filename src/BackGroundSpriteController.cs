@@ -223,21 +223,21 @@ public class BackGroundSpriteController : MonoBehaviour {
 	/// Mine objects are filled in order up to the first -1. Any later ones keep whatever state the
 	/// scene gave them, because the method never deactivates them.
 	/// </summary>
-	void SetGoldMinesPos(int mapNumber)
+	void SetGoldMinesPos(int mapIndex)
 	{
 		for (int i = 0; i < 9; i++) 
 		{
-			if (indexGoldMines [mapNumber, i] < 0)
+			if (indexGoldMines [mapIndex, i] < 0)
 				return;
-			arrGoldMines [i].transform.position = posGoldMines [indexGoldMines [mapNumber, i]];
+			arrGoldMines [i].transform.position = posGoldMines [indexGoldMines [mapIndex, i]];
 			arrGoldMines [i].SetActive (true);
 			// The sorting layer follows the slot's row, so lower mines are drawn over higher ones.
 			// For example, slot 7 falls in 6-8 and goes on "Bot".
-			if (indexGoldMines [mapNumber, i] < 3) 
+			if (indexGoldMines [mapIndex, i] < 3) 
 			{
 				arrGoldMines [i].GetComponent<SpriteRenderer> ().sortingLayerName = "Top";
 			} 
-			else if (indexGoldMines [mapNumber, i] < 6) 
+			else if (indexGoldMines [mapIndex, i] < 6) 
 			{
 				arrGoldMines [i].GetComponent<SpriteRenderer> ().sortingLayerName = "Mid";
 			} 

@@ -11,7 +11,7 @@ public class ButtonDisplayController : MonoBehaviour
     public string slot;
     public Text txtResourseUse;
     private JSONObject jsonUser, jsonSlotInfo, jsonCharacterInfo, jsonCharacter;
-    private JSONObject j;
+    private JSONObject jsonSlot;
     private JSONObject jsonSkillInfo, jsonCurSkill;
     private Image thisImage;
 
@@ -31,14 +31,14 @@ public class ButtonDisplayController : MonoBehaviour
         this.jsonSkillInfo = jsonUser["SkillInfo"];
 
 
-        j = jsonSlotInfo[slot];
+        jsonSlot = jsonSlotInfo[slot];
         // Slots 7 to 9 are skill slots that spend energy (fPK); every other slot deploys a soldier
         // for gold.
         if (slot == "Slot_7" || slot == "Slot_8" || slot == "Slot_9")
         {
             // A negative SoldierNumber marks a locked slot; removing the EventTrigger stops
             // presses from doing anything.
-            if (j["SoldierNumber"].f < 0)
+            if (jsonSlot["SoldierNumber"].f < 0)
             {
                 Destroy(GetComponent<EventTrigger>());
                 gameObject.GetComponent<Image>().sprite = GamePlayManager.instance.imgLockSkill;
@@ -53,7 +53,7 @@ public class ButtonDisplayController : MonoBehaviour
                 jsonCurSkill = jsonSkillInfo[objName];
                 // Three sprites per skill, one per level: SoldierNumber 2 at level 3 gives index
                 // (2-1)*3+3-1 = 5.
-                int k = ((int)j["SoldierNumber"].f - 1) * 3 + (int)jsonCurSkill["Level"].f - 1;
+                int k = ((int)jsonSlot["SoldierNumber"].f - 1) * 3 + (int)jsonCurSkill["Level"].f - 1;
                 gameObject.GetComponent<Image>().sprite = GamePlayManager.instance.arrSkillSprites[k];
 
                 txtResourseUse.text = jsonCurSkill["PKUse"].f.ToString();
@@ -61,7 +61,7 @@ public class ButtonDisplayController : MonoBehaviour
         }
         else
         {
-            if (j["SoldierNumber"].f < 0)
+            if (jsonSlot["SoldierNumber"].f < 0)
             {
                 Destroy(GetComponent<EventTrigger>());
                 gameObject.GetComponent<Image>().sprite = GamePlayManager.instance.imgLock;
@@ -70,9 +70,9 @@ public class ButtonDisplayController : MonoBehaviour
             }
             else
             {
-                gameObject.GetComponent<Image>().sprite = GamePlayManager.instance.arrSoldierSprites[(int)j["SoldierNumber"].f];
+                gameObject.GetComponent<Image>().sprite = GamePlayManager.instance.arrSoldierSprites[(int)jsonSlot["SoldierNumber"].f];
 
-                string objName = GamePlayManager.instance.arrCharacters[(int)j["SoldierNumber"].f].name;
+                string objName = GamePlayManager.instance.arrCharacters[(int)jsonSlot["SoldierNumber"].f].name;
                 this.jsonCharacter = jsonCharacterInfo[objName];
                 txtResourseUse.text = jsonCharacter["Gold"].f.ToString();
             }
@@ -88,7 +88,7 @@ public class ButtonDisplayController : MonoBehaviour
         {
             // Uses > 0 while the soldier branch uses >= 0, so a skill slot with SoldierNumber 0 is
             // never tinted; jsonCurSkill is only assigned when SoldierNumber is non-negative.
-            if (j["SoldierNumber"].f > 0)
+            if (jsonSlot["SoldierNumber"].f > 0)
             {
                 if (GamePlayManager.instance.fPK < jsonCurSkill["PKUse"].f)
                 {
@@ -105,7 +105,7 @@ public class ButtonDisplayController : MonoBehaviour
         }
         else
         {
-            if (j["SoldierNumber"].f >= 0)
+            if (jsonSlot["SoldierNumber"].f >= 0)
             {
                 // Also greyed out when the unit cap is reached, even if gold is enough.
                 if (GamePlayManager.instance.fGold < jsonCharacter["Gold"].f || GamePlayManager.instance.fLimit >= GamePlayManager.instance.fMaxLimit)

@@ -153,7 +153,7 @@ public class CharacterChoseController : MonoBehaviour {
 	void CheckSoldiersStatus()
 	{
 		// Both owned branches add to this count, but it is never read.
-		int isOwnedCount = 0;
+		int ownedCount = 0;
 		for(int a = 0 ; a < Frames.Length ; a++)
 		{
 			Frames[a].SetActive(false);
@@ -179,13 +179,13 @@ public class CharacterChoseController : MonoBehaviour {
 			{
 				characters[a].transform.parent.gameObject.SetActive(true);
 				characters[a].GetComponent<UnityEngine.UI.Image>().color = new Color32(255, 255, 255, 255);
-				isOwnedCount ++;
+				ownedCount ++;
 			}
 			else if(jsonCharacter["Own"].b == true && isInSlot)
 			{
 				characters[a].transform.parent.gameObject.SetActive(true);
 				characters[a].GetComponent<UnityEngine.UI.Image>().color = new Color32(100, 100, 100, 255);
-				isOwnedCount ++;
+				ownedCount ++;
 			}
 		}
 	}
@@ -236,13 +236,13 @@ public class CharacterChoseController : MonoBehaviour {
 	{
 		if(isCharacter)
 		{
-			int a = 0;
-			int b = 0;
+			int emptySlotCount = 0;
+			int freeSoldierCount = 0;
 			for(int c = 0 ; c < 6 ; c++)
 			{
 				if(FramesSlots[c].activeInHierarchy && FramesSlots[c].transform.GetChild(0).gameObject.GetComponent<UnityEngine.UI.Image>().enabled == false)
 				{
-					a ++;
+					emptySlotCount ++;
 				}
 			}
 			for(int c = 0 ; c < characters.Length ; c++)
@@ -250,10 +250,10 @@ public class CharacterChoseController : MonoBehaviour {
 				// Full white (r == 1) marks a free soldier; greyed ones have r about 0.39.
 				if(characters[c].GetComponent<UnityEngine.UI.Image>().color.r == 1 && characters[c].activeInHierarchy)
 				{
-					b++;
+					freeSoldierCount++;
 				}
 			}
-			if(b - a <= 0)
+			if(freeSoldierCount - emptySlotCount <= 0)
 			{
 				return false;
 			}
@@ -264,13 +264,13 @@ public class CharacterChoseController : MonoBehaviour {
 		}
 		else
 		{
-			int a = 0;
-			int b = 0;
+			int emptySlotCount = 0;
+			int freeSkillCount = 0;
 			for(int c = 0 ; c < FramesSkillSlots.Length ; c++)
 			{
 				if(FramesSkillSlots[c].activeInHierarchy && FramesSkillSlots[c].transform.GetChild(0).gameObject.GetComponent<UnityEngine.UI.Image>().enabled == false)
 				{
-					a++;
+					emptySlotCount++;
 				}
 			}
 			for(int c = 0 ; c < skills.Length ; c++)
@@ -279,11 +279,11 @@ public class CharacterChoseController : MonoBehaviour {
 				{
 					if(skills[c].GetComponent<UnityEngine.UI.Image>().color.r == 1)
 					{
-						b++;
+						freeSkillCount++;
 					}
 				}
 			}
-			if(b - a <= 0)
+			if(freeSkillCount - emptySlotCount <= 0)
 			{
 				return false;
 			}
@@ -528,7 +528,7 @@ public class CharacterChoseController : MonoBehaviour {
 
 	void CheckSkillStatus()
 	{
-		int isOwnedCount = 0;
+		int ownedCount = 0;
 		for(int a = 0 ; a < 5 ; a++)
 		{
 			string nameSkill = "Skill_" + (a+1);
@@ -573,7 +573,7 @@ public class CharacterChoseController : MonoBehaviour {
 				if(!isChosen)
 				{
 					skills[a].GetComponent<UnityEngine.UI.Image>().color = new Color32(255,255,255,255);
-					isOwnedCount++;
+					ownedCount++;
 				}
 			}
 		}
@@ -677,8 +677,8 @@ public class CharacterChoseController : MonoBehaviour {
 		else
 		{
 			// The skill slot digit at index 9 is offset by 6 to give Slot_7 to Slot_9.
-			int a = int.Parse(obj.name.Substring(9, 1)) + 6;
-			string strSlotName = "Slot_" + a;
+			int slotNumber = int.Parse(obj.name.Substring(9, 1)) + 6;
+			string strSlotName = "Slot_" + slotNumber;
 			JSONObject jsonSlotTmp = GamePlayManager.instance.jsonSlotInfo[strSlotName];
 			if(jsonSlotTmp["SoldierNumber"].f >= 0)
 			{

@@ -27,7 +27,7 @@ public class DeathRayController : CharacterControllerManager {
 		laze.SetActive (true);
 		// Stays true only if no active character was hit, which is what ends the attack state
 		// below.
-		bool isDead = true;
+		bool noCharacterHit = true;
 		for (int i = 0; i < lstEnemyAttacking.Count; i++) {
 			if (lstEnemyAttacking [i].gameObject.activeInHierarchy && lstEnemyAttacking [i].GetComponent<CharacterStatus> () != null) {
 				// Every active character in the list is damaged in one call, unlike the
@@ -40,7 +40,7 @@ public class DeathRayController : CharacterControllerManager {
 						audioAttack.Stop ();
 					}
 				}
-				isDead = false;
+				noCharacterHit = false;
 			}
 		}
 		for (int i = 0; i < lstEnemyAttacking.Count; i++) {
@@ -60,7 +60,7 @@ public class DeathRayController : CharacterControllerManager {
 			}
 		}
 
-		if (isDead) {
+		if (noCharacterHit) {
 			// Reached only when nothing active remains, so the unit goes back to walking.
 			lstEnemyAttacking.Clear ();
 			thisGameObjectScript.isAttack = false;

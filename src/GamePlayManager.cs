@@ -303,22 +303,22 @@ public class GamePlayManager : MonoBehaviour {
 	/// 30 updates; the last step is clamped to the target so the loop ends exactly there.
 	/// </summary>
 	public IEnumerator EffectCountToTarget(GameObject text, int begin, int target) {
-		int temp = 0;
+		int step = 0;
 		if (Mathf.Abs (begin - target) <= 1000) {
-			temp = 50;
+			step = 50;
 		} else if (Mathf.Abs (begin - target) > 1000 && Mathf.Abs (begin - target) < 5000) {
-			temp = 100;
+			step = 100;
 		} else if (Mathf.Abs (begin - target) >= 5000 && Mathf.Abs (begin - target) < 10000) {
-			temp = 200;
+			step = 200;
 		} else if (Mathf.Abs (begin - target) >= 10000 && Mathf.Abs (begin - target) < 50000) {
-			temp = 1000;
+			step = 1000;
 		} else {
-			temp = 5000;
+			step = 5000;
 		}
 
 		if (target >= begin) {
 			for (int i = begin; i != target; ) {
-				i += temp;
+				i += step;
 				// WaitForSeconds shorter than a frame still waits at least one frame, so each step
 				// takes a frame.
 				yield return new WaitForSeconds (0.0005f);
@@ -329,7 +329,7 @@ public class GamePlayManager : MonoBehaviour {
 			}
 		} else {
 			for (int i = begin; i != target; ) {
-				i -= temp;
+				i -= step;
 				yield return new WaitForSeconds (0.0005f);
 				if (i < target) {
 					i = target;

@@ -174,13 +174,13 @@ public class InstanceEnemy : MonoBehaviour
 				int point_Y = Random.Range (0, 3);
 				// index[count] is the character slot for the count-th spawn. count must not pass
 				// the end of index, and every value must be a valid slot in arrCharacters.
-				GameObject temp = Instantiate (GamePlayManager.instance.arrCharacters [index [count]], position [point_Y], Quaternion.identity) as GameObject;
+				GameObject enemy = Instantiate (GamePlayManager.instance.arrCharacters [index [count]], position [point_Y], Quaternion.identity) as GameObject;
 				// Turning 180 degrees on Y makes the spawned unit face the player.
-				temp.transform.eulerAngles = new Vector3 (0, 180, 0);
-				temp.SetActive (true);
+				enemy.transform.eulerAngles = new Vector3 (0, 180, 0);
+				enemy.SetActive (true);
 				// The new unit is added to lstEnemy before the sorting orders below are worked
 				// out, so lstEnemy.Count already includes it.
-				GamePlayManager.instance.lstEnemy.Add (temp);
+				GamePlayManager.instance.lstEnemy.Add (enemy);
 
 				// The lane is found by comparing the spawn position against T and M. Vector3 == is
 				// an approximate comparison, and T is tested first.
@@ -192,54 +192,54 @@ public class InstanceEnemy : MonoBehaviour
 								imgTop.SetActive (true);
 								isFirstEnemyAppear = true;
 						}
-						temp.GetComponent<CharacterStatus> ().strLane = "Top";
-						for (int j = 0; j < temp.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
-								temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Top";
+						enemy.GetComponent<CharacterStatus> ().strLane = "Top";
+						for (int j = 0; j < enemy.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
+								enemy.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Top";
 								// Each body part is pushed up by allies plus enemies minus one, so
 								// newer units draw above older ones in the same layer. Example:
 								// with 2 allies and 3 enemies, counting this one, each part gets
 								// +4.
-								temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
+								enemy.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
 				
 						}
-						temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Top";
+						enemy.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Top";
 						// The stun effect is set above the body parts using a step of 13 per
 						// existing unit. Example: with 10 body parts, 2 allies and 3 enemies, this
 						// gives 10 + (2 - 1 + 3) * 13 = 62.
-						temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = temp.GetComponent<CharacterStatus> ().arrBodyParts.Length + (GamePlayManager.instance.lstAlly.Count - 1 + GamePlayManager.instance.lstEnemy.Count) * 13;
+						enemy.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = enemy.GetComponent<CharacterStatus> ().arrBodyParts.Length + (GamePlayManager.instance.lstAlly.Count - 1 + GamePlayManager.instance.lstEnemy.Count) * 13;
 				} else if (position [point_Y] == M) {
 						if (imgMid.activeInHierarchy == false && isFirstEnemyAppear == false) {
 								imgMid.SetActive (true);
 								isFirstEnemyAppear = true;
 						}
-						temp.GetComponent<CharacterStatus> ().strLane = "Mid";
-						for (int j = 0; j < temp.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
-								temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Mid";
-								temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
+						enemy.GetComponent<CharacterStatus> ().strLane = "Mid";
+						for (int j = 0; j < enemy.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
+								enemy.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Mid";
+								enemy.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
 						}
-						temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Mid";
-						temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = temp.GetComponent<CharacterStatus> ().arrBodyParts.Length + (GamePlayManager.instance.lstAlly.Count - 1 + GamePlayManager.instance.lstEnemy.Count) * 13;
+						enemy.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Mid";
+						enemy.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = enemy.GetComponent<CharacterStatus> ().arrBodyParts.Length + (GamePlayManager.instance.lstAlly.Count - 1 + GamePlayManager.instance.lstEnemy.Count) * 13;
 				} else {
 						if (imgBot.activeInHierarchy == false && isFirstEnemyAppear == false) {
 								imgBot.SetActive (true);
 								isFirstEnemyAppear = true;
 						}
-						temp.GetComponent<CharacterStatus> ().strLane = "Bot";
-						for (int j = 0; j < temp.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
-								temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Bot";
-								temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
+						enemy.GetComponent<CharacterStatus> ().strLane = "Bot";
+						for (int j = 0; j < enemy.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
+								enemy.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Bot";
+								enemy.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
 						}
-						temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Bot";
-						temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = temp.GetComponent<CharacterStatus> ().arrBodyParts.Length + (GamePlayManager.instance.lstAlly.Count - 1 + GamePlayManager.instance.lstEnemy.Count) * 13;
+						enemy.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Bot";
+						enemy.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = enemy.GetComponent<CharacterStatus> ().arrBodyParts.Length + (GamePlayManager.instance.lstAlly.Count - 1 + GamePlayManager.instance.lstEnemy.Count) * 13;
 				}
-				temp.tag = "enemy";
+				enemy.tag = "enemy";
 				// The "range" and "detectSkill" children must exist on every prefab, or Find
 				// returns null and this line throws.
-				temp.transform.Find ("range").tag = "enemyRange";
-				temp.transform.FindChild ("detectSkill").gameObject.tag = "enemyDetect";
+				enemy.transform.Find ("range").tag = "enemyRange";
+				enemy.transform.FindChild ("detectSkill").gameObject.tag = "enemyDetect";
 				// The unit is marked as landed as soon as it is spawned.
-				temp.GetComponent<CharacterStatus> ().isLanded = true;
-				MiniMapController.instance.InstanceNodeEnemy (temp);
+				enemy.GetComponent<CharacterStatus> ().isLanded = true;
+				MiniMapController.instance.InstanceNodeEnemy (enemy);
 				// count advances only after a spawn has fully finished. If a spawn throws, the
 				// same index entry is used again on the next timer.
 				count++;
@@ -279,68 +279,68 @@ public class InstanceEnemy : MonoBehaviour
 		/// </summary>
 		void InstanceBoomerTop ()
 		{
-				GameObject temp = Instantiate (GamePlayManager.instance.arrCharacters [13], T, Quaternion.identity) as GameObject;
-				temp.transform.eulerAngles = new Vector3 (0, 180, 0);
-				temp.SetActive (true);
-				GamePlayManager.instance.lstEnemy.Add (temp);
+				GameObject boomer = Instantiate (GamePlayManager.instance.arrCharacters [13], T, Quaternion.identity) as GameObject;
+				boomer.transform.eulerAngles = new Vector3 (0, 180, 0);
+				boomer.SetActive (true);
+				GamePlayManager.instance.lstEnemy.Add (boomer);
 
-				temp.GetComponent<CharacterStatus> ().strLane = "Top";
-				for (int j = 0; j < temp.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
-						temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Top";
-						temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
+				boomer.GetComponent<CharacterStatus> ().strLane = "Top";
+				for (int j = 0; j < boomer.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
+						boomer.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Top";
+						boomer.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
 				}
-				temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Top";
+				boomer.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Top";
 				// Unlike scheduled enemies, the boomer's stun effect gets no per-unit offset. Its
 				// order equals the body-part count alone.
-				temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = temp.GetComponent<CharacterStatus> ().arrBodyParts.Length;
-				temp.tag = "enemy";
-				temp.transform.Find ("range").tag = "enemyRange";
-				temp.transform.FindChild ("detectSkill").gameObject.tag = "enemyDetect";
-				temp.GetComponent<CharacterStatus> ().isLanded = true;
-				MiniMapController.instance.InstanceNodeEnemy (temp);
+				boomer.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = boomer.GetComponent<CharacterStatus> ().arrBodyParts.Length;
+				boomer.tag = "enemy";
+				boomer.transform.Find ("range").tag = "enemyRange";
+				boomer.transform.FindChild ("detectSkill").gameObject.tag = "enemyDetect";
+				boomer.GetComponent<CharacterStatus> ().isLanded = true;
+				MiniMapController.instance.InstanceNodeEnemy (boomer);
 		}
 
 		void InstanceBoomerMid ()
 		{
 				// Same as InstanceBoomerTop, but in the Mid lane.
-				GameObject temp = Instantiate (GamePlayManager.instance.arrCharacters [13], M, Quaternion.identity) as GameObject;
-				temp.transform.eulerAngles = new Vector3 (0, 180, 0);
-				temp.SetActive (true);
-				GamePlayManager.instance.lstEnemy.Add (temp);
+				GameObject boomer = Instantiate (GamePlayManager.instance.arrCharacters [13], M, Quaternion.identity) as GameObject;
+				boomer.transform.eulerAngles = new Vector3 (0, 180, 0);
+				boomer.SetActive (true);
+				GamePlayManager.instance.lstEnemy.Add (boomer);
 
-				temp.GetComponent<CharacterStatus> ().strLane = "Mid";
-				for (int j = 0; j < temp.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
-						temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Mid";
-						temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
+				boomer.GetComponent<CharacterStatus> ().strLane = "Mid";
+				for (int j = 0; j < boomer.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
+						boomer.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Mid";
+						boomer.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
 				}
-				temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Mid";
-				temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = temp.GetComponent<CharacterStatus> ().arrBodyParts.Length;
-				temp.tag = "enemy";
-				temp.transform.Find ("range").tag = "enemyRange";
-				temp.transform.FindChild ("detectSkill").gameObject.tag = "enemyDetect";
-				temp.GetComponent<CharacterStatus> ().isLanded = true;
-				MiniMapController.instance.InstanceNodeEnemy (temp);
+				boomer.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Mid";
+				boomer.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = boomer.GetComponent<CharacterStatus> ().arrBodyParts.Length;
+				boomer.tag = "enemy";
+				boomer.transform.Find ("range").tag = "enemyRange";
+				boomer.transform.FindChild ("detectSkill").gameObject.tag = "enemyDetect";
+				boomer.GetComponent<CharacterStatus> ().isLanded = true;
+				MiniMapController.instance.InstanceNodeEnemy (boomer);
 		}
 
 		void InstanceBoomerBot ()
 		{
 				// Same as InstanceBoomerTop, but in the Bot lane.
-				GameObject temp = Instantiate (GamePlayManager.instance.arrCharacters [13], B, Quaternion.identity) as GameObject;
-				temp.transform.eulerAngles = new Vector3 (0, 180, 0);
-				temp.SetActive (true);
-				GamePlayManager.instance.lstEnemy.Add (temp);
+				GameObject boomer = Instantiate (GamePlayManager.instance.arrCharacters [13], B, Quaternion.identity) as GameObject;
+				boomer.transform.eulerAngles = new Vector3 (0, 180, 0);
+				boomer.SetActive (true);
+				GamePlayManager.instance.lstEnemy.Add (boomer);
 
-				temp.GetComponent<CharacterStatus> ().strLane = "Bot";
-				for (int j = 0; j < temp.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
-						temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Bot";
-						temp.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
+				boomer.GetComponent<CharacterStatus> ().strLane = "Bot";
+				for (int j = 0; j < boomer.GetComponent<CharacterStatus> ().arrBodyParts.Length; j++) {
+						boomer.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingLayerName = "Bot";
+						boomer.GetComponent<CharacterStatus> ().arrBodyParts [j].GetComponent<SpriteRenderer> ().sortingOrder += (GamePlayManager.instance.lstAlly.Count + GamePlayManager.instance.lstEnemy.Count - 1);
 				}
-				temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Bot";
-				temp.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = temp.GetComponent<CharacterStatus> ().arrBodyParts.Length;
-				temp.tag = "enemy";
-				temp.transform.Find ("range").tag = "enemyRange";
-				temp.transform.FindChild ("detectSkill").gameObject.tag = "enemyDetect";
-				temp.GetComponent<CharacterStatus> ().isLanded = true;
-				MiniMapController.instance.InstanceNodeEnemy (temp);
+				boomer.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingLayerName = "Bot";
+				boomer.GetComponent<CharacterStatus> ().effectStun.transform.GetChild (0).GetComponent<SpriteRenderer> ().sortingOrder = boomer.GetComponent<CharacterStatus> ().arrBodyParts.Length;
+				boomer.tag = "enemy";
+				boomer.transform.Find ("range").tag = "enemyRange";
+				boomer.transform.FindChild ("detectSkill").gameObject.tag = "enemyDetect";
+				boomer.GetComponent<CharacterStatus> ().isLanded = true;
+				MiniMapController.instance.InstanceNodeEnemy (boomer);
 		}
 }

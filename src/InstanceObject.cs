@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// Spawns the soldier for a slot under the pointer, once per touch.
 /// </summary>
 public class InstanceObject : MonoBehaviour {
-	GameObject temp;
+	GameObject spawnedObject;
 	GameObject curSoldier;
 	public GameObject[] Blacks;
 	JSONObject jsonCharactersInfo;
@@ -40,8 +40,8 @@ public class InstanceObject : MonoBehaviour {
 						// to whatever places it.
 						if (!Blacks[(int)slotnumber].activeInHierarchy && GamePlayManager.instance.fGold - fGold > 0 && GamePlayManager.instance.fLimit < GamePlayManager.instance.fMaxLimit) {
 							// Spawns up and to the left of the pointer by half a unit each way.
-							temp = (GameObject)Instantiate (GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - 0.5f,Camera.main.ScreenToWorldPoint(Input.mousePosition).y + 0.5f,0), Quaternion.identity);
-							temp.SetActive (true);
+							spawnedObject = (GameObject)Instantiate (GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - 0.5f,Camera.main.ScreenToWorldPoint(Input.mousePosition).y + 0.5f,0), Quaternion.identity);
+							spawnedObject.SetActive (true);
 							GamePlayManager.instance.curBlack = Blacks [(int)slotnumber];
 							GamePlayManager.instance.isTouch = true;
 						}
@@ -52,8 +52,8 @@ public class InstanceObject : MonoBehaviour {
 						jsonCharacter = jsonCharactersInfo [soldierName];
 						fGold = jsonCharacter ["Gold"].f;
 						if (!Blacks[(int)slotnumber].activeInHierarchy && GamePlayManager.instance.fGold - fGold > 0 && GamePlayManager.instance.fLimit < GamePlayManager.instance.fMaxLimit) {
-							temp = (GameObject)Instantiate (GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - 0.5f,Camera.main.ScreenToWorldPoint(Input.mousePosition).y + 0.5f,0), Quaternion.identity);
-							temp.SetActive (true);
+							spawnedObject = (GameObject)Instantiate (GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - 0.5f,Camera.main.ScreenToWorldPoint(Input.mousePosition).y + 0.5f,0), Quaternion.identity);
+							spawnedObject.SetActive (true);
 							GamePlayManager.instance.curBlack = Blacks [(int)slotnumber];
 							GamePlayManager.instance.isTouch = true;
 						}
@@ -63,8 +63,8 @@ public class InstanceObject : MonoBehaviour {
 					jsonCharacter = jsonCharactersInfo [soldierName];
 					fGold = jsonCharacter ["Gold"].f;
 					if (!Blacks[(int)slotnumber].activeInHierarchy && GamePlayManager.instance.fGold - fGold > 0 && GamePlayManager.instance.fLimit < GamePlayManager.instance.fMaxLimit) {
-						temp = (GameObject)Instantiate (GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - 0.5f,Camera.main.ScreenToWorldPoint(Input.mousePosition).y + 0.5f,0), Quaternion.identity);
-						temp.SetActive (true);
+						spawnedObject = (GameObject)Instantiate (GamePlayManager.instance.arrCharacters[(int)GamePlayManager.instance.arrSlots [(int)slotnumber]],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x - 0.5f,Camera.main.ScreenToWorldPoint(Input.mousePosition).y + 0.5f,0), Quaternion.identity);
+						spawnedObject.SetActive (true);
 						GamePlayManager.instance.curBlack = Blacks [(int)slotnumber];
 						GamePlayManager.instance.isTouch = true;
 					}
@@ -82,8 +82,8 @@ public class InstanceObject : MonoBehaviour {
 		if (!GamePlayManager.instance.isTouch) {
 			JSONObject jsonSkill = GamePlayManager.instance.jsonUser ["SkillInfo"] ["Skill_" + GamePlayManager.instance.arrSlots [(int)slotnumber].ToString ()];
 			if (!Blacks[(int)slotnumber].activeInHierarchy && GamePlayManager.instance.fPK - jsonSkill ["PKUse"].f >= 0) {
-				temp = (GameObject)Instantiate (GamePlayManager.instance.arrSkills[((int)GamePlayManager.instance.arrSlots [(int)slotnumber] - 1) * 3 + (int)jsonSkill ["Level"].f - 1],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x,Camera.main.ScreenToWorldPoint(Input.mousePosition).y,0), Quaternion.identity);
-				temp.SetActive (true);
+				spawnedObject = (GameObject)Instantiate (GamePlayManager.instance.arrSkills[((int)GamePlayManager.instance.arrSlots [(int)slotnumber] - 1) * 3 + (int)jsonSkill ["Level"].f - 1],new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x,Camera.main.ScreenToWorldPoint(Input.mousePosition).y,0), Quaternion.identity);
+				spawnedObject.SetActive (true);
 				GamePlayManager.instance.curBlackSkill = Blacks [(int)slotnumber];
 				GamePlayManager.instance.isTouch = true;
 			}

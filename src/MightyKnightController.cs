@@ -20,7 +20,7 @@ public class MightyKnightController : CharacterControllerManager {
 		// damages every character in range; with a chance set by fSlowPercent the hit defeats the target outright
 		// structures are only damaged when no character was hit
 
-		bool isDame = false;			// set when the one-hit chance succeeds
+		bool isOneHitKill = false;			// set when the one-hit chance succeeds
 
 		// USE CHILD OBJECT IN LIST
 
@@ -30,7 +30,7 @@ public class MightyKnightController : CharacterControllerManager {
 		// 30, rolls 1 to 29 succeed, which is 29 of 99.
 		if (intRanSlow < thisGameObjectScript.fSlowPercent) {
 			// ONE-HIT IF CONDITION PERCENTAGE
-			isDame = true;
+			isOneHitKill = true;
 		}
 		// This loop does not return, so every active character in range takes the hit.
 		for (int i = 0; i < lstEnemyAttacking.Count; i++) {			// detect entity type
@@ -39,7 +39,7 @@ public class MightyKnightController : CharacterControllerManager {
 					isDameCharacter = true;
 				}
 					
-				if (isDame) {		// damage equal to remaining health plus armor
+				if (isOneHitKill) {		// damage equal to remaining health plus armor
 					// The damage passed is fHP plus fArmor, for example 40 + 10 = 50.
 					lstEnemyAttacking [i].GetComponent<CharacterStatus> ().TakeDame (lstEnemyAttacking [i].GetComponent<CharacterStatus> ().fHP + lstEnemyAttacking [i].GetComponent<CharacterStatus> ().fArmor);
 				} else {

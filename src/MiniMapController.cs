@@ -67,28 +67,28 @@ public class MiniMapController : MonoBehaviour {
 				return;
 			}
 		}
-		GameObject temp = (GameObject)Instantiate (nodeAlly);
-		temp.GetComponent<NodeController> ().entity = soldier;
+		GameObject node = (GameObject)Instantiate (nodeAlly);
+		node.GetComponent<NodeController> ().entity = soldier;
 		if (soldier.GetComponent<CharacterStatus> ().strLane == "Bot") {
-			temp.GetComponent<NodeController> ().posXBaseAlly = baseAllyBot.transform.position.x;
+			node.GetComponent<NodeController> ().posXBaseAlly = baseAllyBot.transform.position.x;
 		} else if (soldier.GetComponent<CharacterStatus> ().strLane == "Mid") {
-			temp.GetComponent<NodeController> ().posXBaseAlly = baseAllyMid.transform.position.x;
+			node.GetComponent<NodeController> ().posXBaseAlly = baseAllyMid.transform.position.x;
 		} else {
-			temp.GetComponent<NodeController> ().posXBaseAlly = baseAllyTop.transform.position.x;
+			node.GetComponent<NodeController> ().posXBaseAlly = baseAllyTop.transform.position.x;
 		}
-		temp.transform.parent = this.gameObject.transform;
-		temp.transform.localScale = new Vector3 (60f, 60f, 60f);
+		node.transform.parent = this.gameObject.transform;
+		node.transform.localScale = new Vector3 (60f, 60f, 60f);
 		if (soldier.GetComponent<CharacterStatus> ().strLane == "Bot") {
-			temp.transform.localPosition = new Vector3 (node1.transform.localPosition.x, -11.4f, -5621.4f);
-			temp.SetActive(true);
+			node.transform.localPosition = new Vector3 (node1.transform.localPosition.x, -11.4f, -5621.4f);
+			node.SetActive(true);
 		} else if (soldier.GetComponent<CharacterStatus> ().strLane == "Mid") {
-			temp.transform.localPosition = new Vector3 (node1.transform.localPosition.x, 1.5f, -5621.4f);
-			temp.SetActive(true);
+			node.transform.localPosition = new Vector3 (node1.transform.localPosition.x, 1.5f, -5621.4f);
+			node.SetActive(true);
 		} else {
-			temp.transform.localPosition = new Vector3 (node1.transform.localPosition.x, 12f, -5621.4f);
-			temp.SetActive(true);
+			node.transform.localPosition = new Vector3 (node1.transform.localPosition.x, 12f, -5621.4f);
+			node.SetActive(true);
 		}
-		lstNodeAlly.Add (temp);
+		lstNodeAlly.Add (node);
 	}
 
 	/// <summary>
@@ -141,27 +141,27 @@ public class MiniMapController : MonoBehaviour {
 				return;
 			}
 		}
-		GameObject temp = (GameObject)Instantiate (nodeEnemy);
-		temp.GetComponent<NodeController> ().entity = soldier;
+		GameObject node = (GameObject)Instantiate (nodeEnemy);
+		node.GetComponent<NodeController> ().entity = soldier;
 		if (soldier.GetComponent<CharacterStatus> ().strLane == "Bot") {
-			temp.GetComponent<NodeController> ().posXBaseAlly = baseEnemyBot.transform.position.x;
+			node.GetComponent<NodeController> ().posXBaseAlly = baseEnemyBot.transform.position.x;
 		} else if (soldier.GetComponent<CharacterStatus> ().strLane == "Mid") {
-			temp.GetComponent<NodeController> ().posXBaseAlly = baseEnemyMid.transform.position.x;
+			node.GetComponent<NodeController> ().posXBaseAlly = baseEnemyMid.transform.position.x;
 		} else {
-			temp.GetComponent<NodeController> ().posXBaseAlly = baseEnemyTop.transform.position.x;
+			node.GetComponent<NodeController> ().posXBaseAlly = baseEnemyTop.transform.position.x;
 		}
-		temp.transform.parent = this.gameObject.transform;
-		temp.transform.localScale = new Vector3 (60f, 60f, 60f);
+		node.transform.parent = this.gameObject.transform;
+		node.transform.localScale = new Vector3 (60f, 60f, 60f);
 		if (soldier.GetComponent<CharacterStatus> ().strLane == "Bot") {
-			temp.transform.localPosition = new Vector3 (node2.transform.localPosition.x, -11.4f, -5621.4f);
-			temp.SetActive(true);
+			node.transform.localPosition = new Vector3 (node2.transform.localPosition.x, -11.4f, -5621.4f);
+			node.SetActive(true);
 		} else if (soldier.GetComponent<CharacterStatus> ().strLane == "Mid") {
-			temp.transform.localPosition = new Vector3 (node2.transform.localPosition.x, 1.5f, -5621.4f);
-			temp.SetActive(true);
+			node.transform.localPosition = new Vector3 (node2.transform.localPosition.x, 1.5f, -5621.4f);
+			node.SetActive(true);
 		} else {
-			temp.transform.localPosition = new Vector3 (node2.transform.localPosition.x, 12f, -5621.4f);
-			temp.SetActive(true);
+			node.transform.localPosition = new Vector3 (node2.transform.localPosition.x, 12f, -5621.4f);
+			node.SetActive(true);
 		}
-		lstNodeEnemy.Add (temp);
+		lstNodeEnemy.Add (node);
 	}
 }

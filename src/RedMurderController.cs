@@ -23,7 +23,7 @@ public class RedMurderController : CharacterControllerManager
 	{
 		// Stays true only if nothing was hit on this swing. It keeps the base pass and the reset
 		// below from running.
-		bool close = true;
+		bool nothingHit = true;
 		for (int i = 0; i < lstEnemyAttacking.Count; ++i) {
 			if (lstEnemyAttacking [i].activeInHierarchy && lstEnemyAttacking [i].GetComponent<CharacterStatus> () != null) {
 				// The coroutine is started once per unit in range, so a crowd of units all take
@@ -34,26 +34,26 @@ public class RedMurderController : CharacterControllerManager
 				} else if (audioAttack.isPlaying) {
 					audioAttack.Stop ();
 				}
-				close = false;
+				nothingHit = false;
 			}
 		}
 
 		for (int i = 0; i < lstEnemyAttacking.Count; ++i) {
 			// The base is found as the parent of the collider in range, and it is only hit when no
 			// unit was struck first.
-			if (close && lstEnemyAttacking [i].gameObject.activeInHierarchy && lstEnemyAttacking [i].transform.parent.gameObject.GetComponent<BaseStatus> () != null) {
+			if (nothingHit && lstEnemyAttacking [i].gameObject.activeInHierarchy && lstEnemyAttacking [i].transform.parent.gameObject.GetComponent<BaseStatus> () != null) {
 				lstEnemyAttacking [i].transform.parent.gameObject.GetComponent<BaseStatus> ().TakeDame (fDame, transform.position.y);
 				if (GamePlayManager.instance.isOnSound) {
 					audioAttack.Play ();
 				} else if (audioAttack.isPlaying) {
 					audioAttack.Stop ();
 				}
-				close = false;
+				nothingHit = false;
 			}
 		}
 
 		// Nothing live was hit, so the unit drops its targets and goes back to walking.
-		if (close) {
+		if (nothingHit) {
 			lstEnemyAttacking.Clear ();
 			thisGameObjectScript.isAttack = false;
 			thisGameObjectScript.AnimationMove ();
@@ -64,11 +64,11 @@ public class RedMurderController : CharacterControllerManager
 	/// The second hit lands half a second later. It runs even if the target was disabled in
 	/// between.
 	/// </summary>
-	IEnumerator DoubleDame (GameObject temp)
+	IEnumerator DoubleDame (GameObject target)
 	{
-		temp.GetComponent<CharacterStatus> ().TakeDame (fDame);
+		target.GetComponent<CharacterStatus> ().TakeDame (fDame);
 		yield return new WaitForSeconds (0.5f);
-		temp.GetComponent<CharacterStatus> ().TakeDame (fDame);
+		target.GetComponent<CharacterStatus> ().TakeDame (fDame);
 	}
 
 	void OnTriggerEnter2D (Collider2D col)

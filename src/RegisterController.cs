@@ -180,10 +180,10 @@ public class RegisterController : MonoBehaviour {
 		StartCoroutine ("LoadSceneDelay");
 	}
 	bool HasSpecialCharacters(string str){
-		string keyword = "qwertyuiopasdfghjklzxcvbnm _";
+		string allowedChars = "qwertyuiopasdfghjklzxcvbnm _";
 		str = str.ToLower ();
 		foreach(char c in str){
-			if (keyword.Contains (c.ToString()) == false) {
+			if (allowedChars.Contains (c.ToString()) == false) {
 				return true;
 			}
 		}

@@ -478,12 +478,12 @@ public class UpgradeSkillManager : MonoBehaviour {
         // Reads from GamePlayManager's copy of the user rather than the local one, so after an
         // upgrade the values come from the data just reloaded from storage.
         jsonSkillInfo = GamePlayManager.instance.jsonUser["SkillInfo"];
-        JSONObject s = jsonSkillInfo[SkillName];
+        JSONObject jsonSkill = jsonSkillInfo[SkillName];
 
-        Name.GetComponent<Text>().text = s["Name"].str;      
+        Name.GetComponent<Text>().text = jsonSkill["Name"].str;      
         // Damage and time are shown as plain float text.
-        Dame.GetComponent<Text>().text = s["Dame"].f.ToString();
-        Times.GetComponent<Text>().text = s["Time"].f.ToString();
+        Dame.GetComponent<Text>().text = jsonSkill["Dame"].f.ToString();
+        Times.GetComponent<Text>().text = jsonSkill["Time"].f.ToString();
     }
 
     public void UpgradeSKill()      // Nâng cấp khả năng 
