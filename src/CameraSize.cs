@@ -6,8 +6,7 @@ public class CameraSize : MonoBehaviour {
 	void Start () {
         // Keeps a width of 3.84 * 0.5625 * 2 world units; at 16:9 portrait (ratio 1.778) the size
         // is 12.14.
-        float scale = (float)Screen.height / Screen.width / 0.5625f * 3.84f;
-        transform.camera.orthographicSize = scale;
+        transform.camera.orthographicSize = (float)Screen.height / Screen.width / 0.5625f * 3.84f;
 	}
 	
 }

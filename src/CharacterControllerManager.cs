@@ -210,10 +210,8 @@ public class CharacterControllerManager : MonoBehaviour
     {
         if (gameObject.name.Contains("("))
         {
-            string temp = gameObject.name;
             // "Knight(Clone)" gives "Knight".
-            string result = temp.Substring(0, temp.IndexOf("("));
-            return result;
+            return gameObject.name.Substring(0, gameObject.name.IndexOf("("));
         }
         else
         {

@@ -192,8 +192,7 @@ public class CharacterStatus : MonoBehaviour {
 					// by (-0.04, -0.33).
 					if (soldierTransform.position.y >= -2.09f && soldierTransform.position.y <= -1.41f) {
 						isLanded = true;
-						Vector3 vecPosSoldier;
-						vecPosSoldier = new Vector3 ();
+						Vector3 vecPosSoldier = new Vector3 ();
 						vecPosSoldier.x = StartingPosition [0].transform.position.x - 0.04f;
 						vecPosSoldier.y = StartingPosition [0].transform.position.y - 0.33f;
 						soldierTransform.position = vecPosSoldier;
@@ -247,8 +246,7 @@ public class CharacterStatus : MonoBehaviour {
 						}
 					} else if (soldierTransform.position.y >= -1.42 && soldierTransform.position.y <= -0.29f) {
 						isLanded = true;
-						Vector3 vecPosSoldier;
-						vecPosSoldier = new Vector3 ();
+						Vector3 vecPosSoldier = new Vector3 ();
 						vecPosSoldier.x = StartingPosition [1].transform.position.x - 0.04f;
 						vecPosSoldier.y = StartingPosition [1].transform.position.y - 0.33f;
 						soldierTransform.position = vecPosSoldier;
@@ -288,8 +286,7 @@ public class CharacterStatus : MonoBehaviour {
 						}
 					} else if (soldierTransform.position.y >= -0.3f && soldierTransform.position.y <= 0.77f) {
 						isLanded = true;
-						Vector3 vecPosSoldier;
-						vecPosSoldier = new Vector3 ();
+						Vector3 vecPosSoldier = new Vector3 ();
 						vecPosSoldier.x = StartingPosition [2].transform.position.x - 0.04f;
 						vecPosSoldier.y = StartingPosition [2].transform.position.y - 0.33f;
 						soldierTransform.position = vecPosSoldier;
@@ -679,9 +676,7 @@ public class CharacterStatus : MonoBehaviour {
 		// Cuts at the first "(", so "Name(Clone)" gives "Name". Any text before a space stays in
 		// the key.
 		if (this.gameObject.name.Contains ("(")) {
-			string fullName = this.gameObject.name;
-			string subName = fullName.Substring(0, fullName.IndexOf("("));
-			return subName;
+			return this.gameObject.name.Substring(0, this.gameObject.name.IndexOf("("));
 		} else {
 			return this.gameObject.name;
 		}

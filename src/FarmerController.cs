@@ -204,9 +204,7 @@ public class FarmerController : MonoBehaviour {
 	string GetObjectName(){
 		//if the name object contain "(" or ")" -> get name before "("
 		if (gameObject.name.Contains ("(")) {
-			string name = gameObject.name;
-			string subName = name.Substring (0, name.IndexOf ("("));
-			return subName;
+			return gameObject.name.Substring (0, gameObject.name.IndexOf ("("));
 		}
 		return gameObject.name;
 	}

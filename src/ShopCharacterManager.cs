@@ -603,26 +603,22 @@ public class ShopCharacterManager : MonoBehaviour {
 	float AddDame()
 	{
 		arrParticles[1].SetActive(true);
-		float fDame = this.fDame + 5;
-		return fDame;
+		return fDame + 5;
 	}
 	float AddHp()
 	{
 		arrParticles[2].SetActive(true);
-		float fHp = this.fHp + 20;
-		return fHp;
+		return fHp + 20;
 	}
 	float AddSpeed()
 	{
 		arrParticles[3].SetActive(true);
-		float fSpeed = this.fSpeed + 1f;
-		return fSpeed;
+		return fSpeed + 1f;
 	}
 	float AddArmor()
 	{
 		arrParticles[4].SetActive(true);
-		float fArmor = this.fArmor + 5;
-		return fArmor;
+		return fArmor + 5;
 	}
 	/// <summary>
 	/// The upgrade price moves up one tier each time: 500 becomes 1000, 1000 becomes 2000, and 2000
