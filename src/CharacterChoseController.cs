@@ -529,7 +529,7 @@ public class CharacterChoseController : MonoBehaviour {
 	void CheckSkillStatus()
 	{
 		int ownedCount = 0;
-		for(int a = 0 ; a < 5 ; a++)
+		for(int a = 0 ; a < lengthOfSkillArray ; a++)
 		{
 			string nameSkill = "Skill_" + (a+1);
 			JSONObject jsonSkillTmp = jsonSkillInfo[nameSkill];

@@ -45,7 +45,7 @@ public class ShopCharacterManager : MonoBehaviour {
 		animMoveEffect = barUpgrade.GetComponent<Animator>();
 		// Each soldier shows either the price icon or the owned icon, chosen by its saved "Own"
 		// flag.
-		for (int i = 0; i < 21; i++) 
+		for (int i = 0; i < arrSoldierName.Length; i++) 
 		{
 			jsonCurrCharacter = jsonCharacterInfo[arrSoldierName[i]];
 			if(jsonCurrCharacter["Own"].b.Equals(true)) //if soldier is bought
@@ -403,7 +403,7 @@ public class ShopCharacterManager : MonoBehaviour {
 
 			// The icons are refreshed with the same index mapping that OnEnable uses, so the new
 			// purchase shows the owned icon in its slot.
-			for (int i = 0; i < 21; i++) 
+			for (int i = 0; i < arrSoldierName.Length; i++) 
 			{
 				JSONObject jsonCharacter = jsonCharacterInfo[arrSoldierName[i]];
 				if(jsonCharacter["Own"].b.Equals(true)) //if soldier is bought
