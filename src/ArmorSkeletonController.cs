@@ -23,8 +23,7 @@ public class ArmorSkeletonController : CharacterControllerManager
 
 
     /// <summary>
-    /// Has no callers in this class, so it is presumably invoked from an animation event on the
-    /// attack frame.
+    /// Called by an animation event on the attack frame.
     /// </summary>
     private void Attack()
     {

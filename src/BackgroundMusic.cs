@@ -8,7 +8,7 @@ public class BackgroundMusic : MonoBehaviour
     public bool music;
 
     /// <summary>
-    /// Placeholder unit id, left as is.
+    /// Placeholder unit id; nothing reads it.
     /// </summary>
     string inters = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
 

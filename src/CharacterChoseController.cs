@@ -411,9 +411,9 @@ public class CharacterChoseController : MonoBehaviour {
 		//-------------------------------------------------------------------Tutorial
 		if(ObscuredPrefs.GetInt("Tutorial") == 3)
 		{
-			// Tutorial stages 3, 4 and 26 only accept particular soldier buttons and ignore a
-			// soldier that is already placed, then move the tutorial forward before normal
-			// handling goes on.
+			// Tutorial stage 3 accepts only a soldier button whose name holds "0", stage 4 only one
+			// holding "1" that is not placed yet, and stage 26 any soldier not placed yet; each then
+			// moves the tutorial forward before normal handling goes on.
 			if(!obj.name.Contains("0"))
 			{
 				return;
@@ -796,7 +796,7 @@ public class CharacterChoseController : MonoBehaviour {
 	public void StartFight()
 	{
 		AndroidGoogleAnalytics.Instance.SendEvent("Button", "Click", "Play Game");
-		// Tutorial stages 7 to 25 block starting a battle. At 20 or higher the tutorial is marked
+		// Tutorial stages 7 to 25 block starting a battle. From 26 on the tutorial is marked
 		// as finished before the checks run, so it stays finished even if a slot turns out to be
 		// empty.
 		if(ObscuredPrefs.GetInt("isTutorial") == 1)

@@ -673,7 +673,7 @@ public class CharacterStatus : MonoBehaviour {
 
 	//get JsonTag object for look up info
 	string GetObjectName(){
-		// Cuts at the first "(", so "Name(Clone)" gives "Name". Any text before a space stays in
+		// Cuts at the first "(", so "Name(Clone)" gives "Name". A space before the "(" stays in
 		// the key.
 		if (this.gameObject.name.Contains ("(")) {
 			return this.gameObject.name.Substring(0, this.gameObject.name.IndexOf("("));

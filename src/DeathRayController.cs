@@ -21,7 +21,7 @@ public class DeathRayController : CharacterControllerManager {
 
 
 	/// <summary>
-	/// Not called from this class; presumably invoked by name, so the name must stay as it is.
+	/// Called by an animation event on the attack frame.
 	/// </summary>
 	void Attack(){
 		laze.SetActive (true);

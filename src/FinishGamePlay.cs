@@ -21,7 +21,7 @@ public class FinishGamePlay : MonoBehaviour {
 		instanceEnemy.GetComponent<InstanceEnemy>().CancleInstanceEnemy();
 		imgBlack.SetActive (true);
 
-		// In the tutorial, replay is ignored and quit also hides the tutorial finger.
+		// In the tutorial, the tutorial's lose step is shown as well.
 		if (ObscuredPrefs.GetInt ("isTutorial") == 1) {
 			TutorialController.instance.TutorialGamePlay_Lose ();
 		}

@@ -82,8 +82,8 @@ public class GamePlayManager : MonoBehaviour {
 			loseCount = jsonRewarInfo ["LoseCount"].f;
 			WinCount  = jsonRewarInfo ["WinCount"].f;
 			UpgradeCount = jsonRewarInfo   ["UpgradeCount"].f;
-			// Nine slots, filled from "Slot_1" to "Slot_9"; each value is used as an index into
-			// arrCharacters.
+			// Nine slots, filled from "Slot_1" to "Slot_9": Slot_1 to Slot_6 hold indexes into
+			// arrCharacters, Slot_7 to Slot_9 skill numbers.
 			arrSlots = new float[9];
 			GetSlotInfo();
 			// instance is set only after the JSON is read, so a reader in the same frame sees

@@ -63,10 +63,6 @@ public class KnightController : CharacterControllerManager {							// CharacterC
 	}
 
 
-	/// <summary>
-	/// Raises the trigger enter2 d event.
-	/// </summary>
-	/// <param name="col">Col.</param>
 	void OnTriggerEnter2D(Collider2D col){
 
 		if (this.gameObject.tag == "abc" || this.gameObject.tag == "Untagged") {			// safety check for untagged GamePlayObjects

@@ -195,10 +195,8 @@ public class MedicController : CharacterControllerManager {
 
 
 	/// <summary>
-	/// Raises the trigger enter2 d event.
 	/// Registers allies to heal and enemies to attack that enter the range.
 	/// </summary>
-	/// <param name="col">Col.</param>
 	void OnTriggerEnter2D(Collider2D col){
 
 		if (this.gameObject.tag == "abc" || this.gameObject.tag == "Untagged") {			// safety check for untagged GamePlayObjects
@@ -251,10 +249,8 @@ public class MedicController : CharacterControllerManager {
 	}
 
 	/// <summary>
-	/// Raises the trigger stay2 d event.
 	/// Keeps gameObject on attack mode while triggered. Intermediate function.
 	/// </summary>
-	/// <param name="col">Col.</param>
 	void OnTriggerStay2D(Collider2D col){
 		if (this.gameObject.tag == "abc" || this.gameObject.tag == "Untagged") {			// safety check for untagged GamePlayObjects
 			return;
@@ -287,10 +283,8 @@ public class MedicController : CharacterControllerManager {
 	}
 
 	/// <summary>
-	/// Raises the trigger exit2 d event.
 	/// Checks if gameObject goes out of attacking range. If all items out of range, changes animation back
 	/// </summary>
-	/// <param name="col">Col.</param>
 	void OnTriggerExit2D(Collider2D col){
 
 		if (this.gameObject.tag == "abc" || this.gameObject.tag == "Untagged") {			// safety check for untagged GamePlayObjects

@@ -78,10 +78,8 @@ public class MightyKnightController : CharacterControllerManager {
 	}
 
 	/// <summary>
-	/// Raises the trigger enter2 d event.
 	/// Registers targets entering the attack range.
 	/// </summary>
-	/// <param name="col">Col.</param>
 	void OnTriggerEnter2D(Collider2D col){
 
 		if (this.gameObject.tag == "abc" || this.gameObject.tag == "Untagged") {			// safety check for untagged GamePlayObjects

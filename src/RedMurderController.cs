@@ -21,8 +21,8 @@ public class RedMurderController : CharacterControllerManager
 
 	private void Attack ()
 	{
-		// Stays true only if nothing was hit on this swing. It keeps the base pass and the reset
-		// below from running.
+		// Stays true only if nothing was hit on this swing. Once it is false, the base pass and the
+		// reset below are skipped.
 		bool nothingHit = true;
 		for (int i = 0; i < lstEnemyAttacking.Count; ++i) {
 			if (lstEnemyAttacking [i].activeInHierarchy && lstEnemyAttacking [i].GetComponent<CharacterStatus> () != null) {

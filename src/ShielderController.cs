@@ -18,7 +18,7 @@ public class ShielderController : CharacterControllerManager
 	{
 		for (int i = 0; i < lstEnemyAttacking.Count; ++i) {
 			if (lstEnemyAttacking [i].gameObject.activeInHierarchy && lstEnemyAttacking [i].GetComponent<CharacterStatus> () != null) {
-				// The int overload excludes 100, so values run 1 to 99. A unit hits with a chance
+				// The int overload excludes 100, so values run 1 to 99. A hit stuns with a chance
 				// of (fStunPercent - 1) in 99. With fStunPercent 30 that is 29 in 99.
 				int value = Random.Range (1, 100);
 				if (value > 0 && value < thisGameObjectScript.fStunPercent) {
