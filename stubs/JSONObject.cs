@@ -56,7 +56,7 @@ public class JSONObject
 
 	/// <summary>The float value of a number (0 for anything else).</summary>
 	public float f {
-		get { return type == Type.NUMBER ? (isInteger ? (float)longValue : floatValue) : 0f; }
+		get { return type == Type.NUMBER ? (isInteger ? longValue : floatValue) : 0f; }
 	}
 
 	/// <summary>The value of a bool (false for anything else).</summary>

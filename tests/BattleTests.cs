@@ -299,7 +299,7 @@ namespace Tests
 		[Fact]
 		public void AThunderSoldiersKillGivesTenPK()
 		{
-			using Play p = FirstSkeletonMeets("Thunder/6", out CharacterStatus skeleton);
+			using Play p = FirstSkeletonMeets("Thunder/6", out _);
 			float pk = M.fPK;
 			for (int i = 0; i < 40 && M.killCount == 0; i++) p.Do("wait 0.5");
 			p.Do("wait 0.5");
